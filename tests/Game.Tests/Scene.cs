@@ -42,7 +42,7 @@ static class Scene
     // The object at a slash path, made with its missing parents.
     public static GameObject Obj(string path)
     {
-        if (made.TryGetValue(path, out var go)) return go;
+        if (made.TryGetValue(path, out var go) && go != null) return go;
         int cut = path.LastIndexOf('/');
         go = new GameObject(path.Substring(cut + 1));
         if (cut > 0) go.transform.parent = Obj(path.Substring(0, cut)).transform;
