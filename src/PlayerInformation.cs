@@ -409,17 +409,16 @@ public class PlayerInformation : MonoBehaviour
                         Destroy(GameObject.FindGameObjectWithTag("Icon"));
                         isFree = true;
                     }
-                    // A fighting plane of the same type is moved one level up from the ID read at
-                    // the start of this frame. For example, a saved plane1 of 100103 makes the
-                    // fight plane 100104. The plane type is not compared with the one just
-                    // upgraded.
-                    if (int.Parse(fightPlane) >= 100101 && int.Parse(fightPlane) <= 100110)
+                    // A fighting plane of the upgraded type is moved one level up from the ID read
+                    // at the start of this frame. For example, a saved plane1 of 100103 makes the
+                    // fight plane 100104.
+                    if (int.Parse(fightPlane) >= 100101 && int.Parse(fightPlane) <= 100110 && int.Parse(currentPlane.name) <= 100110)
                     {
                         int fightID = int.Parse(plane1ID) + 1;
                         PlayerPrefs.SetString("fightplane", fightID.ToString());
                         PlayerPrefs.Save();
                     }
-                    else if (int.Parse(fightPlane) >= 100201 && int.Parse(fightPlane) <= 100210)
+                    else if (int.Parse(fightPlane) >= 100201 && int.Parse(fightPlane) <= 100210 && int.Parse(currentPlane.name) >= 100201)
                     {
                         int fightID = int.Parse(plane2ID) + 1;
                         PlayerPrefs.SetString("fightplane", fightID.ToString());

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -49,6 +50,29 @@ static class Scene
         return made[path] = go;
     }
     public static T Add<T>(string path) where T : Component => Obj(path).AddComponent<T>();
+    // A focusable button, as the scenes hold them: OnButtonSelect, and a Hand image as child 0.
+    public static Button Btn(string path)
+    {
+        Obj(path).AddComponent<OnButtonSelect>();
+        Add<Image>(path + "/Hand").enabled = false;
+        return Obj(path).AddComponent<Button>();
+    }
+    public static GameObject Hidden(string path)
+    {
+        var go = Obj(path);
+        go.transform.localScale = Vector3.zero;
+        return go;
+    }
+    // A script whose fields are set before its Awake, as a scene file sets them.
+    public static T Script<T>(string path, Action<T> init) where T : Component
+    {
+        var go = Obj(path);
+        go.SetActive(false);
+        var script = go.AddComponent<T>();
+        init(script);
+        go.SetActive(true);
+        return script;
+    }
     public static GameObject Child(GameObject parent, string name)
     {
         var go = new GameObject(name);
