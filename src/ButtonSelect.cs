@@ -2124,7 +2124,7 @@ public class ButtonSelect :MonoBehaviour {
 			}else if(confirmBuyBg.transform.localScale != new Vector3(0f,0f,0f)){
 				payButtonArray[1].Select();
 			}else if(buyPlaneBg.transform.localScale == new Vector3(1f,1f,1f)){
-				if(buyPlaneArray[1].transform.parent.parent.localScale == new Vector3(1f,1f,1f)){
+				if(buyPlaneArray[1].transform.parent.localScale == new Vector3(1f,1f,1f)){
 					if(nameInfo == "Plane2Button" && buyPlaneArray[2].transform.parent.localScale == new Vector3(1f,1f,1f)){
 						buyPlaneArray[2].Select();
 					}else if(nameInfo == "PlayGameButton"){

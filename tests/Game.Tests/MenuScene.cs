@@ -28,6 +28,11 @@ class MenuScene
         foreach (var (key, value) in new[] { ("plane1", "100101"), ("plane2", "0"), ("plane3", "0"), ("fightplane", "100101"),
             ("gold", "0"), ("bomb", "0"), ("level", "0"), ("passcount", "0"), ("firstlogin", "1") })
             PlayerPrefs.SetString(key, value);
+        return Reopen(save);
+    }
+    // The menu loaded again in the same process, with these save changes.
+    public static MenuScene Reopen(params string[] save)
+    {
         for (int i = 0; i < save.Length; i += 2) PlayerPrefs.SetString(save[i], save[i + 1]);
         var scene = new MenuScene();
         Scene.Frames(0.1f);
@@ -75,7 +80,9 @@ class MenuScene
             Scene.Obj(path + "/Badge").SetActive(false);
             Scene.Obj(path).transform.position = new Vector3(i % 4 * 2, -(i / 4 % 2) * 2, 0);
             Scene.Obj(path).AddComponent<OnButtonSelect>();
-            return Scene.Obj(path).AddComponent<Button>();
+            var button = Scene.Obj(path).AddComponent<Button>();
+            button.interactable = false;
+            return button;
         }).ToArray();
         Scene.Obj("Canvas/LevelSelectBg/ArrowHolder/Arrow").tag = "Arrow";
         Scene.Add<Image>("Canvas/LevelSelectBg/ArrowHolder/Arrow").enabled = false;
@@ -206,6 +213,16 @@ class MenuScene
     }
 
     public Transform Center => menu.centerPos;
+    // The last billing request: its price and goods.
+    public static (double price, string goods) Bill
+    {
+        get
+        {
+            var (method, args) = AndroidJavaObject.Calls[AndroidJavaObject.Calls.Count - 1];
+            Xunit.Assert.Equal("onPay", method);
+            return ((double)args[0], (string)args[1]);
+        }
+    }
     public void Key(KeyCode key, float after = 0.6f)
     {
         Scene.Press(key);
