@@ -195,11 +195,15 @@ namespace UnityEngine
             return go;
         }
         public static void Register(string path, Object asset) => Resources.registered[path] = asset;
-        // Trigger messages go to both sides of a contact, as the physics engine sends them.
-        public static void Touch(GameObject a, GameObject b, string message = "OnTriggerEnter2D")
+        // Trigger messages go to both sides of a contact, as the physics engine sends them: only
+        // between active objects whose colliders are enabled.
+        public static bool Touch(GameObject a, GameObject b, string message = "OnTriggerEnter2D")
         {
-            a.SendMessage(message, b.GetComponent<Collider2D>());
-            b.SendMessage(message, a.GetComponent<Collider2D>());
+            Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
+            if (ca == null || cb == null || !ca.isActiveAndEnabled || !cb.isActiveAndEnabled) return false;
+            a.SendMessage(message, cb);
+            b.SendMessage(message, ca);
+            return true;
         }
         internal static void Fail(Exception e)
         {

@@ -1,0 +1,248 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+// The battle scene (3) as its scene file holds it, and the prefabs the battle instantiates. The
+// intro starts it; GameContorller stays disabled until the intro enables it.
+class BattleScene
+{
+    public GameContorller game;
+    public InterludeContorller intro;
+    public PositionInfo pos;
+    public BoundaryDelete boundary;
+    public IGamePay pay;
+    public BgMove[] layers;
+
+    static Button[] Btns(string parent, params string[] names) => names.Select(n => Scene.Btn(parent + "/" + n)).ToArray();
+    static GameObject Body(GameObject go, string tag)
+    {
+        go.tag = tag;
+        go.AddComponent<Rigidbody2D>();
+        go.AddComponent<SpriteRenderer>();
+        return go;
+    }
+
+    // A new process on the given level with the first launch's save and these changes.
+    public static BattleScene Open(string level, params string[] save)
+    {
+        Scene.New();
+        Scene.Tables();
+        foreach (var (key, value) in new[] { ("plane1", "100101"), ("plane2", "0"), ("plane3", "0"), ("fightplane", "100101"),
+            ("gold", "0"), ("bomb", "0"), ("passcount", "0"), ("firstlogin", "1"), ("level", level) })
+            PlayerPrefs.SetString(key, value);
+        for (int i = 0; i < save.Length; i += 2) PlayerPrefs.SetString(save[i], save[i + 1]);
+        ButtonSelect.isFight = true;
+        Prefabs();
+        return new BattleScene();
+    }
+
+    static void Prefabs()
+    {
+        foreach (var family in new[] { "100101", "100201", "100301" })
+        {
+            var player = Body(Host.Prefab("Player/" + family), "Player");
+            player.AddComponent<BoxCollider2D>();
+            player.AddComponent<Animator>();
+            player.AddComponent<PlayerContorller>().boundary = new Boundary { xMin = -13, xMax = 8, yMin = -4.5f, yMax = 4.5f };
+            var fire = player.AddComponent<BulletsFire>();
+            fire.enabled = false;
+            fire.dandaoID = int.Parse(family) / 100 % 10 * 1000 + 1;
+            Scene.Child(player, "ShotSpawn").transform.localPosition = new Vector3(1, 0, 0);
+        }
+        foreach (var (path, tag) in new[] { ("PlayerBullet/", "Bullet"), ("EnemyBullet/", "EnemyBullet") })
+            foreach (int pattern in Enumerable.Range(1, 13).SelectMany(k => new[] { 1000 + k, 2000 + k, 3000 + k }).Concat(new[] { 3015, 3016, 3018, 3028, 3037 }))
+            {
+                var root = Body(Host.Prefab(path + pattern), tag);
+                root.AddComponent<DandohMove>().bulletPos = new Vector3[15];
+                for (int i = 1; i <= 2; i++)
+                {
+                    var bullet = Body(Scene.Child(root, "Bullet" + i), tag);
+                    bullet.AddComponent<Move>();
+                    bullet.transform.localPosition = new Vector3(0, i == 1 ? 0.3f : -0.3f, 0);
+                }
+            }
+        for (int n = 1; n <= 9; n++)
+        {
+            var enemy = Body(Host.Prefab("Enemy1/" + n), "Enemy");
+            enemy.AddComponent<BoxCollider2D>();
+            enemy.AddComponent<AudioSource>();
+            var muzzle = Scene.Child(enemy, "Muzzle");
+            muzzle.AddComponent<AudioSource>();
+            muzzle.transform.localPosition = new Vector3(-0.5f, 0, 0);
+            var script = enemy.AddComponent<EnemyContorller>();
+            script.injuredPos = Scene.Child(enemy, "InjuredPos");
+            var move = enemy.AddComponent<EnemyMove>();
+            move.snakeSpeed = 3;
+            move.accelerateMovePosX = 4;
+            enemy.AddComponent<BulletsFire>().enabled = false;
+        }
+        for (int item = 1001; item <= 1004; item++)
+        {
+            var drop = Body(Host.Prefab("Enemy1/" + item), "Drop");
+            drop.AddComponent<BoxCollider2D>();
+            drop.AddComponent<EnemyMove>();
+        }
+        Host.Prefab("Enemy1/shouji").AddComponent<SpriteRenderer>();
+        var explode = Host.Prefab("BossDeath/Explode3");
+        explode.AddComponent<SpriteRenderer>();
+        explode.AddComponent<ExplodeEffect>().spriteArray = new[] { new Sprite(), new Sprite() };
+        var blast = Host.Prefab("BossDeath/BossDeath3");
+        blast.tag = "Trick";
+        blast.AddComponent<BossDeathBig>().explode = Enumerable.Range(0, 20).Select(i =>
+        {
+            var part = Scene.Child(blast, "Explode" + i);
+            part.SetActive(false);
+            return part;
+        }).ToArray();
+    }
+
+    BattleScene()
+    {
+        var buyBomb = Scene.Hidden("Canvas/BuyBomb").AddComponent<Image>().transform;
+        var buy = Btns("Canvas/BuyBomb", "BuyButton", "BuyBombCancelButton");
+        var bombInfo = Scene.Add<Text>("Canvas/Bomb");
+        var die = Btns("Canvas/DieDialog", "ResurrectionButton", "ResurrectionCancelButton");
+        Scene.Hidden("Canvas/DieDialog");
+        pay = Scene.Add<IGamePay>("IGamePay");
+        Scene.Add<AudioSource>("Audio");
+        boundary = Scene.Add<BoundaryDelete>("BoundaryDelete");
+        Scene.Obj("BoundaryDelete").AddComponent<BoxCollider2D>().isTrigger = true;
+
+        pos = Scene.Script<PositionInfo>("PositionInfo", p =>
+        {
+            foreach (var (name, at) in new[] { ("BossStart", new Vector3(5, 0, 0)), ("BossUp", new Vector3(5, 2.5f, 0)), ("BossDown", new Vector3(5, -2.5f, 0)) })
+                Scene.Obj("Positions/" + name).transform.position = at;
+            p.bossStartPos = Scene.Obj("Positions/BossStart").transform;
+            p.bossUpPos = Scene.Obj("Positions/BossUp").transform;
+            p.bossDownPos = Scene.Obj("Positions/BossDown").transform;
+            p.main = Scene.Add<AudioSource>("PositionInfo/Main");
+            p.audio = Scene.Add<AudioSource>("PositionInfo/Audio");
+            p.enemyAudio = Scene.Add<AudioSource>("PositionInfo/EnemyAudio");
+            p.tanKuangAudio = Scene.Add<AudioSource>("PositionInfo/TanKuang");
+            p.attack = Scene.Add<AudioSource>("PositionInfo/Attack");
+            p.gradeAudio = Scene.Add<AudioSource>("PositionInfo/Grade");
+            p.passLevel = Scene.Add<AudioSource>("PositionInfo/PassLevel");
+            p.passDialog = Scene.Hidden("Canvas/PassDialog");
+            p.panel = Scene.Obj("Canvas/BossPanel");
+            p.hpSprite = Scene.Add<Image>("Canvas/BossPanel/Hp");
+            p.bossWarning = Scene.Hidden("Canvas/BossWarning").AddComponent<Image>().GetComponent<RectTransform>();
+            p.vs = Scene.Obj("Canvas/Vs");
+            p.vsPos = Scene.Obj("Positions/Vs");
+            p.bossIconPos = Scene.Obj("Positions/BossIcon");
+            p.hpValue = Scene.Add<Image>("Canvas/PlayerHp");
+            p.resurrectionButton = die[0];
+            p.cancelButton = die[1];
+            p.buyBomb = buyBomb.GetComponent<RectTransform>();
+            p.diedialog = Scene.Obj("Canvas/DieDialog");
+            p.buyButton = buy[0];
+            p.bombCanaelButton = buy[1];
+            p.bombInfo = bombInfo;
+            foreach (var name in new[] { "Score", "LeftRainbowStart", "RightRainbowStart", "LeftRainbowEnd", "RightRainbowEnd",
+                "LevelIconStart", "LevelIconEnd", "Gold", "Player", "Up", "Down" })
+                Scene.Obj("Positions/" + name);
+            p.scorePos = Scene.Obj("Positions/Score");
+            p.leftRainbowStartPos = Scene.Obj("Positions/LeftRainbowStart");
+            p.rightRainbowStartPos = Scene.Obj("Positions/RightRainbowStart");
+            p.leftRainbowEndPos = Scene.Obj("Positions/LeftRainbowEnd");
+            p.rightRainbowEndPos = Scene.Obj("Positions/RightRainbowEnd");
+            p.levelIconStartPos = Scene.Obj("Positions/LevelIconStart");
+            p.levelIconEndPos = Scene.Obj("Positions/LevelIconEnd");
+            p.goldPos = Scene.Obj("Positions/Gold");
+            p.playerPos = Scene.Obj("Positions/Player");
+            p.upPos = Scene.Obj("Positions/Up");
+            p.downPos = Scene.Obj("Positions/Down");
+            p.warning1 = Scene.Hidden("Canvas/Warning1");
+            p.warning2 = Scene.Hidden("Canvas/Warning2");
+            p.image = new[] { Scene.Obj("Canvas/WarningBand1"), Scene.Obj("Canvas/WarningBand2") };
+            p.lightImage = Scene.Hidden("Canvas/Light");
+            p.bossHead = Scene.Add<Image>("Canvas/BossPanel/Head");
+        });
+
+        var layerNames = new[] { "LaterBg", "AgoBg", "CentreBg" };
+        layers = layerNames.SelectMany(name => new[] { 0f, 40.7f }.Select(x =>
+        {
+            var layer = Scene.Child(Scene.Obj("Background"), name);
+            layer.transform.position = new Vector3(x, 0, 0);
+            layer.AddComponent<SpriteRenderer>();
+            var move = layer.AddComponent<BgMove>();
+            move.speed = 2;
+            return move;
+        })).ToArray();
+        var print = Scene.Add<BackGroundPrint>("Background");
+        var sr = layers.Select(l => l.GetComponent<SpriteRenderer>()).ToArray();
+        (print.bg1, print.bg2, print.agoBg1, print.agoBg2, print.centreBg1, print.centreBg2) = (sr[0], sr[1], sr[2], sr[3], sr[4], sr[5]);
+
+        var gameObj = Scene.Obj("Game Contorller");
+        gameObj.AddComponent<AudioSource>();
+        game = Scene.Script<GameContorller>("Game Contorller", g =>
+        {
+            g.enabled = false;
+            g.BgArray = layers.Select(l => l.gameObject).ToArray();
+            g.gradeText = Scene.Add<Text>("Canvas/Gold");
+            g.scoreText = Scene.Add<Text>("Canvas/Score");
+            g.scoreText.text = "0";
+            g.bombInfo = bombInfo;
+            g.bossName = Scene.Add<Text>("Canvas/BossPanel/Name");
+            g.dieDialogArray = die;
+            g.dieDialog = Scene.Obj("Canvas/DieDialog").GetComponent<RectTransform>();
+            g.passDialog = Scene.Obj("Canvas/PassDialog").GetComponent<RectTransform>();
+            g.passDialogArray = Btns("Canvas/PassDialog", "PassExitButton", "RestButton", "PassButton");
+            g.buyBombDialog = buyBomb.GetComponent<RectTransform>();
+            g.buyBombCancelArray = buy;
+            g.exitDialog = Scene.Hidden("Canvas/ExitDialog").GetComponent<RectTransform>();
+            g.exitBgArray = Btns("Canvas/ExitDialog", "ExitConfirmButton", "ExitCancelButton");
+            g.bombHint = Scene.Hidden("Canvas/BombHint");
+            g.giftBagGetBg = Scene.Hidden("Canvas/GiftBagGet");
+            g.giftBagBuyBg = Scene.Hidden("Canvas/GiftBagBuy");
+            g.SecondaryConfirmationBg = Scene.Hidden("Canvas/Secondary");
+            g.moneyInfo = Scene.Add<Text>("Canvas/Secondary/Money");
+            g.SecondaryConfirmationArray = Btns("Canvas/Secondary", "BuyGoodsButton", "CancelGoodsButton");
+        });
+
+        intro = Scene.Script<InterludeContorller>("InterludeContorller", i =>
+        {
+            i.gameContorller = gameObj;
+            i.head = Scene.Add<Image>("Canvas/Talk/Head");
+            i.headArray = new[] { new Sprite { name = "head1" }, new Sprite { name = "head2" }, new Sprite { name = "head3" } };
+            i.bgAudio = Scene.Add<AudioSource>("InterludeContorller/Music");
+            i.playerImage = Scene.Add<Image>("Canvas/Talk/PlayerImage");
+            i.enemyImage = Scene.Add<Image>("Canvas/Talk/EnemyImage");
+            i.playerName = Scene.Add<Text>("Canvas/Talk/PlayerName");
+            i.enemyName = Scene.Add<Text>("Canvas/Talk/EnemyName");
+            i.playerTalkBg = Scene.Obj("Canvas/Talk/PlayerTalkBg");
+            i.enemyTalkBg = Scene.Obj("Canvas/Talk/EnemyTalkBg");
+            i.playTalk = Scene.Add<Text>("Canvas/Talk/PlayerTalkBg/Text");
+            i.enemyTalk = Scene.Add<Text>("Canvas/Talk/EnemyTalkBg/Text");
+            i.talkBg = Scene.Obj("Canvas/Talk");
+            i.leftRainbow = Scene.Obj("Canvas/LeftRainbow");
+            i.rightRainbow = Scene.Obj("Canvas/RightRainbow");
+            i.levelIcon = Scene.Obj("Canvas/LevelIcon");
+            i.levelText = Scene.Add<Text>("Canvas/LevelIcon/Text");
+            i.goldIcon = Scene.Obj("Canvas/GoldIcon");
+            i.playerIcon = Scene.Obj("Canvas/PlayerIcon");
+            i.score = Scene.Obj("Canvas/ScoreIcon");
+            i.go = Scene.Hidden("Canvas/IntroExit");
+            i.buttonArray = Btns("Canvas/IntroExit", "IntroExitButton", "IntroCancelButton");
+            i.hand = new[] { "Canvas/Talk/Hand1", "Canvas/Talk/Hand2" }.Select(path =>
+            {
+                var hand = Scene.Add<HandContorller>(path);
+                hand.startPos = hand.endPos = Scene.Obj(path + "Pos");
+                return hand.gameObject;
+            }).ToArray();
+        });
+        foreach (var talk in new[] { "Canvas/Talk", "Canvas/Talk/PlayerTalkBg", "Canvas/Talk/EnemyTalkBg" }) Scene.Obj(talk).SetActive(false);
+    }
+
+    // The intro's banner (3 s) and its opening lines paged with Return, then play.
+    public void Play()
+    {
+        Scene.Frames(3.1f);
+        while (intro.isTalk)
+        {
+            Host.Key(KeyCode.Return, EventType.KeyUp);
+            Scene.Frames(0.05f);
+        }
+    }
+    public GameObject Player => GameObject.FindGameObjectWithTag("Player");
+    public GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemy");
+}

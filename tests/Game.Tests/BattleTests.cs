@@ -1,0 +1,156 @@
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class BattleTests
+{
+    [Fact]
+    public void B1_IntroBannerThenOpeningLinesThenPlay()
+    {
+        var b = BattleScene.Open("1001");
+        Scene.Frames(2.9f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(b.intro.isTalk);
+        Assert.Equal("1-1", b.intro.levelText.text);
+        Assert.Equal("head1", b.intro.head.sprite.name);
+        Scene.Frames(0.2f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(b.intro.playerTalkBg.activeInHierarchy);
+        Assert.False(b.intro.enemyTalkBg.activeSelf);
+        Assert.Equal("出发！", b.intro.playTalk.text);
+        Assert.Equal("我", b.intro.playerName.text);
+        Assert.Equal("1", b.intro.playerImage.sprite.name);
+        Assert.True(b.intro.playerImage.gameObject.activeSelf);
+        Assert.True(b.intro.hand[0].activeSelf && !b.intro.hand[1].activeSelf);
+
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Scene.Frames(0.1f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(b.intro.enemyTalkBg.activeSelf);
+        Assert.False(b.intro.playerTalkBg.activeSelf);
+        Assert.False(b.intro.enemyImage.gameObject.activeSelf);
+        Assert.Equal("敌机来袭，小心！", b.intro.enemyTalk.text);
+        Assert.True(b.intro.hand[1].activeSelf && !b.intro.hand[0].activeSelf);
+        Assert.False(b.game.enabled);
+
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Scene.Frames(0.1f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(b.intro.talkBg.activeSelf);
+        Assert.True(b.game.enabled);
+        Assert.StartsWith("guanqia", b.intro.bgAudio.clip.name);
+        Assert.True(b.intro.bgAudio.isPlaying);
+        Assert.NotNull(b.Player);
+    }
+
+    [Fact]
+    public void B2_IntroQuitPrompt()
+    {
+        var b = BattleScene.Open("1001");
+        Scene.Frames(3.1f);
+        var prompt = b.intro.go.transform;
+        Host.Key(KeyCode.Escape, EventType.KeyUp);
+        Assert.Equal(Vector3.one, prompt.localScale);
+        Assert.Equal("IntroExitButton", Scene.Selected.name);
+        Host.Key(KeyCode.RightArrow, EventType.KeyUp);
+        Assert.Equal("IntroCancelButton", Scene.Selected.name);
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Assert.Equal(Vector3.zero, prompt.localScale);
+        Assert.Equal(0, Host.SceneLoads);
+        Host.Key(KeyCode.Escape, EventType.KeyUp);
+        Host.Key(KeyCode.LeftArrow, EventType.KeyUp);
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Scene.Frames(0);
+        Assert.Equal("Excess", Application.loadedLevelName);
+        Assert.True(GameContorller.isReturn);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void B3_PlaneFliesInAndTheBackgroundScrolls()
+    {
+        var b = BattleScene.Open("1001", "fightplane", "100205");
+        b.Play();
+        var player = b.Player;
+        Assert.Equal("100201(Clone)", player.name);
+        var plane = player.GetComponent<PlayerContorller>();
+        Assert.True(player.transform.position.x < -7);
+        Assert.Equal(750, plane.hp);
+        Assert.Equal(750, plane.startHp);
+        Assert.Equal(7, plane.speed);
+        Scene.Frames(1);
+        Assert.Equal(-7, player.transform.position.x);
+        Assert.False(player.GetComponent<BoxCollider2D>().enabled);
+        Scene.Frames(1);
+        Assert.True(player.GetComponent<BoxCollider2D>().enabled);
+
+        Assert.All(b.layers, l => Assert.Equal("1", l.GetComponent<SpriteRenderer>().sprite.name));
+        Assert.True(b.layers[0].transform.position.x < -8);
+        b.layers[0].transform.position = new Vector3(-40.6f, 0, 0);
+        Scene.Frames(0.1f);
+        Assert.InRange(b.layers[0].transform.position.x, 40.5f, 40.7f);
+    }
+
+    [Fact]
+    public void B4_ArrowKeysMoveThePlaneInsideTheBoundary()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        var player = b.Player.transform;
+        Host.Key(KeyCode.UpArrow, EventType.KeyDown);
+        Scene.Frames(0.2f);
+        Assert.Equal(0, player.position.y);
+        Host.Key(KeyCode.UpArrow, EventType.KeyUp);
+        Scene.Frames(1.5f);
+        Assert.Equal(-7, player.position.x);
+
+        Host.Key(KeyCode.UpArrow, EventType.KeyDown);
+        Scene.Frames(0.5f);
+        Host.Key(KeyCode.UpArrow, EventType.KeyUp);
+        Assert.Equal(3, player.position.y, 1);
+        Scene.Frames(0.5f);
+        Assert.Equal(3, player.position.y, 1);
+        Host.Key(KeyCode.UpArrow, EventType.KeyDown);
+        Host.Key(KeyCode.LeftArrow, EventType.KeyDown);
+        Scene.Frames(1);
+        Assert.Equal(4.5f, player.position.y);
+        Assert.Equal(-9.2f, player.position.x, 3);
+        Host.Key(KeyCode.UpArrow, EventType.KeyUp);
+        Host.Key(KeyCode.LeftArrow, EventType.KeyUp);
+
+        Host.Key(KeyCode.Escape, EventType.KeyDown);
+        Assert.Equal(0, Time.timeScale);
+        Host.Key(KeyCode.DownArrow, EventType.KeyDown);
+        Scene.Frames(0.5f);
+        Assert.Equal(4.5f, player.position.y);
+    }
+
+    [Fact]
+    public void B5_AutoFireUsesPooledPatterns()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        var fire = b.Player.GetComponent<BulletsFire>();
+        Scene.Frames(0.9f);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("Bullet"));
+        Scene.Frames(0.5f);
+        var first = fire.bullet[0];
+        Assert.Equal("1001(Clone)", first.name);
+        var shot = first.GetComponentInChildren<Move>();
+        Assert.Equal("101", shot.name);
+        Assert.Equal(15, shot.speed);
+        Assert.Equal(12, shot.damage);
+        float x = first.transform.position.x;
+        Scene.Frames(0.2f);
+        Assert.True(first.transform.position.x > x + 2);
+        Assert.Equal(0.3f, fire.fireRote);
+        for (int i = 0; i < 120 && first.activeSelf; i++) Scene.Frames(0);
+        Assert.False(first.activeSelf);
+        int pool = fire.bullet.Count;
+        Scene.Frames(0.35f);
+        Assert.True(first.activeSelf);
+        Assert.True(first.transform.position.x < 0);
+        Assert.Equal(pool, fire.bullet.Count);
+    }
+}
