@@ -420,7 +420,7 @@ public class BulletsFire : MonoBehaviour
                 if (playerPos.x < shotSpawn.position.x)
                 {
                     ObjectManage(shotSpawn.position + new Vector3(0, 0.5f, 0), q1 * Quaternion.Euler(0f, 0f, angle1));
-                    ObjectManage(shotSpawn.position + new Vector3(0, -0.5f, 0), q1 * Quaternion.Euler(0f, 0f, angle1));
+                    ObjectManage(shotSpawn.position + new Vector3(0, -0.5f, 0), q1 * Quaternion.Euler(0f, 0f, angle2));
                     fireRoteTimer = 0;
                     return;
                 }

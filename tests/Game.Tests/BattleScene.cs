@@ -244,5 +244,10 @@ class BattleScene
         }
     }
     public GameObject Player => GameObject.FindGameObjectWithTag("Player");
+    public PlayerContorller Plane => Player.GetComponent<PlayerContorller>();
+    // A flying bullet of the player's or the enemies' that has started (its collider is added).
+    public static GameObject Shot(string tag = "Bullet") => GameObject.FindGameObjectsWithTag(tag)
+        .FirstOrDefault(g => g.GetComponent<Move>() != null && g.GetComponent<Collider2D>() != null && g.GetComponent<Collider2D>().enabled);
+    public static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name == name).ToArray();
     public GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemy");
 }

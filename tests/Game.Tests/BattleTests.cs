@@ -153,4 +153,65 @@ public class BattleTests
         Assert.True(first.transform.position.x < 0);
         Assert.Equal(pool, fire.bullet.Count);
     }
+
+    [Fact]
+    public void B6_StagePlanSpawnsItsWavesInTurn()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Frames(0.9f);
+        Assert.Empty(b.Enemies);
+        Scene.Frames(0.2f);
+        var first = Assert.Single(b.Enemies);
+        Assert.Equal("1(Clone)", first.name);
+        Assert.Equal(2, first.transform.position.y);
+        Assert.Equal(30, first.GetComponent<EnemyContorller>().hp);
+        Scene.Frames(0.5f);
+        Assert.Single(b.Enemies);
+        Scene.Frames(0.4f);
+        Assert.Equal(2, BattleScene.Named("1(Clone)").Length);
+        Scene.Frames(0.8f);
+        Assert.Equal(3, BattleScene.Named("1(Clone)").Length);
+        Scene.Frames(2);
+        Assert.Empty(BattleScene.Named("2(Clone)"));
+        Scene.Frames(0.4f);
+        Assert.Single(BattleScene.Named("2(Clone)"));
+        Assert.Equal("2002", b.game.bossID);
+        Scene.Frames(3.6f);
+        Assert.Empty(BattleScene.Named("3(Clone)"));
+        Scene.Frames(0.4f);
+        Assert.Single(BattleScene.Named("3(Clone)"));
+        Scene.Frames(3);
+        Assert.Equal(2, BattleScene.Named("3(Clone)").Length);
+        Assert.Equal(8, b.game.enemyObject.Count);
+    }
+
+    [Fact]
+    public void B7_EnemiesFlyAndFireAimedPatternsOnScreen()
+    {
+        var b = BattleScene.Open("1007");
+        b.Play();
+        Scene.Frames(1.1f);
+        var enemy = Assert.Single(b.Enemies);
+        float x = enemy.transform.position.x;
+        Assert.True(enemy.GetComponent<BulletsFire>().enabled);
+        Scene.Frames(0.5f);
+        Assert.Equal(x - 1.5f, enemy.transform.position.x, 1);
+        Assert.Equal(2, enemy.transform.position.y);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("EnemyBullet"));
+        GameObject[] shots = null;
+        for (int i = 0; i < 200 && (shots = GameObject.FindGameObjectsWithTag("EnemyBullet").Where(g => g.GetComponent<DandohMove>() != null).ToArray()).Length == 0; i++) Scene.Frames(0);
+        Assert.Equal(2, shots.Length);
+        var player = b.Player.transform.position;
+        foreach (var shot in shots)
+        {
+            Vector3 aim = (player - shot.transform.position).normalized;
+            Assert.Equal(aim.x, shot.transform.up.x, 2);
+            Assert.Equal(aim.y, shot.transform.up.y, 2);
+        }
+        Scene.Frames(0);
+        var bullet = shots[0].GetComponentInChildren<Move>();
+        Assert.Equal(20, bullet.damage);
+        Assert.Equal(5, bullet.speed);
+    }
 }
