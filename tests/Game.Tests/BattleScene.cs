@@ -248,6 +248,15 @@ class BattleScene
     // A flying bullet of the player's or the enemies' that has started (its collider is added).
     public static GameObject Shot(string tag = "Bullet") => GameObject.FindGameObjectsWithTag(tag)
         .FirstOrDefault(g => g.GetComponent<Move>() != null && g.GetComponent<Collider2D>() != null && g.GetComponent<Collider2D>().enabled);
+    // An enemy pattern's bullet, fired by the host at the given damage.
+    public static GameObject EnemyShot(int damage)
+    {
+        var root = (GameObject)Object.Instantiate(Resources.Load("EnemyBullet/2001"), new Vector3(0, 4, 0), Quaternion.identity);
+        Scene.Frames(0);
+        var shot = root.GetComponentInChildren<Move>();
+        shot.damage = damage;
+        return shot.gameObject;
+    }
     public static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name == name).ToArray();
     public GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemy");
 }

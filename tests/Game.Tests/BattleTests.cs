@@ -214,4 +214,117 @@ public class BattleTests
         Assert.Equal(20, bullet.damage);
         Assert.Equal(5, bullet.speed);
     }
+
+    [Fact]
+    public void B8_PlayerBulletsHitKillScoreAndDrop()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Frames(1.9f);
+        var fresh = b.Enemies.Single(e => e.transform.position.x > 9);
+        Assert.True(Host.Touch(fresh, BattleScene.Shot()));
+        Assert.Equal(30, fresh.GetComponent<EnemyContorller>().hp);
+        var enemy = b.Enemies.Single(e => e != fresh);
+        var foe = enemy.GetComponent<EnemyContorller>();
+        var shot = BattleScene.Shot();
+        Host.Touch(enemy, shot);
+        Assert.Equal(18, foe.hp);
+        Assert.False(shot.activeSelf);
+        Assert.Equal("shouji(Clone)", foe.injuredPos.transform.GetChild(0).name);
+        Host.Touch(enemy, BattleScene.Shot());
+        Assert.Equal(6, foe.hp);
+        Assert.True(enemy.activeSelf);
+        Host.Touch(enemy, BattleScene.Shot());
+        Scene.Frames(0);
+        Assert.False(enemy.activeSelf);
+        Assert.Equal("100", b.game.scoreText.text);
+        Assert.True(Assert.Single(b.game.death).activeSelf);
+        var gold = b.game.drop.Single(d => d.name == "1001(Clone)");
+        Assert.Equal(10, gold.GetComponent<EnemyMove>().grades);
+        Assert.Equal(enemy.transform.position.x, gold.transform.position.x);
+
+        Scene.Frames(0.7f);
+        Assert.True(enemy.activeSelf);
+        Assert.Equal(2, b.game.enemyObject.Count);
+        Assert.Equal(30, foe.hp);
+        Assert.Equal(10, enemy.transform.position.x, 0);
+    }
+
+    [Fact]
+    public void B9_PlayerIsHitBlinksThenDies()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Frames(3.5f);
+        var plane = b.Plane;
+        var shot = BattleScene.Shot("EnemyBullet");
+        Assert.True(Host.Touch(shot, b.Player));
+        Assert.Equal(430, plane.hp);
+        Scene.Frames(0);
+        Assert.Equal(430f / 450, b.pos.hpValue.fillAmount, 3);
+        Assert.False(shot.activeSelf);
+        Assert.False(Host.Touch(b.Enemies[0], b.Player));
+        Scene.Frames(2.1f);
+        Assert.True(Host.Touch(b.Enemies[0], b.Player));
+        Assert.Equal(380, plane.hp);
+        Scene.Frames(2.1f);
+
+        Host.Touch(BattleScene.EnemyShot(1000), b.Player);
+        float y = b.Player.transform.position.y;
+        Scene.Frames(0.5f);
+        Assert.True(b.Player.transform.position.y < y);
+        Assert.Null(b.Player.GetComponent<BulletsFire>());
+        Scene.Frames(1.1f);
+        Assert.Null(b.Player);
+        Scene.Frames(0.8f);
+        Assert.Equal(1, Time.timeScale);
+        Scene.Frames(0.3f);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(Vector3.one, b.game.dieDialog.localScale);
+        Assert.Equal("ResurrectionButton", Scene.Selected.name);
+        Assert.Equal("ResurrectionButton", PlayerPrefs.GetString("name"));
+    }
+
+    [Fact]
+    public void B10_PickupsGoldHealFireAndShield()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Frames(2.2f);
+        var plane = b.Plane;
+        GameObject Drop(int item)
+        {
+            b.game.DropObjectManage(b.Player.transform.position + new Vector3(3, 0, 0), Quaternion.identity, item, 25);
+            Scene.Frames(0);
+            return b.game.drop.Last(d => d.activeSelf);
+        }
+        var gold = Drop(1001);
+        Assert.True(Host.Touch(gold, b.Player));
+        Assert.Equal("25", b.game.gradeText.text);
+        Assert.False(gold.activeSelf);
+
+        var fire = b.Player.GetComponent<BulletsFire>();
+        Host.Touch(Drop(1002), b.Player);
+        Assert.Equal(1004, fire.dandaoID);
+        Scene.Frames(0.1f);
+        Assert.Equal(104, plane.jinengID);
+        Scene.Frames(7.5f);
+        Assert.Equal(1004, fire.dandaoID);
+        Scene.Frames(0.5f);
+        Assert.Equal(1001, fire.dandaoID);
+
+        Host.Touch(BattleScene.EnemyShot(200), b.Player);
+        Scene.Frames(2.1f);
+        Host.Touch(Drop(1003), b.Player);
+        Assert.Equal(385, plane.hp);
+        Host.Touch(Drop(1003), b.Player);
+        Assert.Equal(450, plane.hp);
+
+        Host.Touch(Drop(1004), b.Player);
+        Assert.True(Host.Touch(BattleScene.EnemyShot(20), b.Player));
+        Assert.Equal(450, plane.hp);
+        Scene.Frames(5);
+        Assert.True(Host.Touch(BattleScene.EnemyShot(20), b.Player));
+        Assert.Equal(430, plane.hp);
+    }
 }
