@@ -114,6 +114,7 @@ namespace UnityEngine
             go.destroyed = true;
             foreach (var comp in go.components) comp.destroyed = true;
             if (go.transform.parent == null) roots.Remove(go);
+            else go.transform.parent.children.Remove(go.transform);
         }
 
         // Advances a coroutine to its next yield.

@@ -327,4 +327,171 @@ public class BattleTests
         Assert.True(Host.Touch(BattleScene.EnemyShot(20), b.Player));
         Assert.Equal(430, plane.hp);
     }
+
+    static GameObject Blast => GameObject.FindGameObjectWithTag("Trick");
+
+    [Fact]
+    public void B11_BombsFreeFirstThenStockWithCooldown()
+    {
+        var b = BattleScene.Open("1001", "bomb", "2");
+        b.Play();
+        Scene.Frames(3.2f);
+        Assert.Equal("3", b.game.bombInfo.text);
+        var enemies = b.Enemies;
+        var enemyShot = BattleScene.Shot("EnemyBullet");
+        Assert.NotNull(enemyShot);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal("2", b.game.bombInfo.text);
+        Assert.Equal("2", PlayerPrefs.GetString("bomb"));
+        Assert.Equal(new Vector3(3.8f, 0, 0), Blast.transform.position);
+        Scene.Frames(0.1f);
+        Assert.All(enemies, e => Assert.False(e.activeSelf));
+        Assert.Equal((enemies.Length * 100).ToString(), b.game.scoreText.text);
+        Assert.False(enemyShot.activeSelf);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal("2", b.game.bombInfo.text);
+        Scene.Frames(2.1f);
+        Assert.Null(Blast);
+        Scene.Frames(0.3f);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal("2", b.game.bombInfo.text);
+        Scene.Frames(0.6f);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal("1", b.game.bombInfo.text);
+        Assert.Equal("1", PlayerPrefs.GetString("bomb"));
+        Assert.NotNull(Blast);
+    }
+
+    [Fact]
+    public void B12_OutOfBombsOffersToBuyThem()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Frames(2);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal("0", b.game.bombInfo.text);
+        Scene.Frames(3.1f);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(Vector3.one, b.pos.buyBomb.localScale);
+        Assert.Equal("BuyButton", Scene.Selected.name);
+        Scene.Press(KeyCode.RightArrow);
+        Assert.Equal("BuyBombCancelButton", Scene.Selected.name);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(Vector3.zero, b.pos.buyBomb.localScale);
+        Assert.Empty(AndroidJavaObject.Calls);
+
+        Scene.Frames(0.1f);
+        Scene.Press(KeyCode.Return);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal((6.0, "超能力量3吨"), MenuScene.Bill);
+        Scene.Frames(0.5f);
+        Assert.Equal("0", PlayerPrefs.GetString("bomb"));
+        Assert.Equal(0, Time.timeScale);
+        b.pay.PayOk("");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal("3", b.game.bombInfo.text);
+        Assert.Equal(Vector3.zero, b.pos.buyBomb.localScale);
+        Assert.Null(Blast);
+        Scene.Frames(0.4f);
+        Assert.NotNull(Blast);
+        Assert.Equal("2", b.game.bombInfo.text);
+        Assert.Equal("2", PlayerPrefs.GetString("bomb"));
+    }
+
+    static BattleScene Dead()
+    {
+        var b = BattleScene.Open("1001", "gold", "100");
+        b.Play();
+        Scene.Frames(2.2f);
+        b.game.DropObjectManage(b.Player.transform.position, Quaternion.identity, 1001, 40);
+        Scene.Frames(0);
+        Host.Touch(b.game.drop[0], b.Player);
+        Host.Touch(BattleScene.EnemyShot(1000), b.Player);
+        Scene.Frames(2.6f);
+        Assert.Equal(0, Time.timeScale);
+        return b;
+    }
+
+    [Fact]
+    public void B13_DeathDialogReviveOrGiveUp()
+    {
+        var b = Dead();
+        Scene.Press(KeyCode.Return);
+        Assert.Equal((10.0, "战斗死亡复活"), MenuScene.Bill);
+        Scene.Frames(1);
+        Assert.Null(b.Player);
+        b.pay.PayOk("");
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(Vector3.zero, b.game.dieDialog.localScale);
+        Scene.Frames(0.4f);
+        Assert.Null(b.Player);
+        Scene.Frames(0.2f);
+        Assert.Equal(new Vector3(-7, 0, 0), b.Player.transform.position);
+
+        b = Dead();
+        Scene.Press(KeyCode.RightArrow);
+        Assert.Equal("ResurrectionCancelButton", Scene.Selected.name);
+        Scene.Press(KeyCode.Return);
+        Scene.Frames(0);
+        Assert.Equal("140", PlayerPrefs.GetString("gold"));
+        Assert.Equal("Excess", Application.loadedLevelName);
+        Assert.True(GameContorller.isReturn);
+        Assert.Empty(AndroidJavaObject.Calls);
+    }
+
+    [Fact]
+    public void B14_ExitDialogPausesThenLeavesOrResumes()
+    {
+        var b = BattleScene.Open("1001");
+        b.Play();
+        Scene.Press(KeyCode.Escape);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(Vector3.one, b.game.exitDialog.localScale);
+        Assert.Equal("ExitConfirmButton", Scene.Selected.name);
+        Scene.Press(KeyCode.RightArrow);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal(1, Time.timeScale);
+        Assert.Equal(Vector3.zero, b.game.exitDialog.localScale);
+        Scene.Frames(0.1f);
+        Scene.Press(KeyCode.Escape);
+        Scene.Press(KeyCode.Return);
+        Scene.Frames(0);
+        Assert.Equal("Excess", Application.loadedLevelName);
+        Assert.True(GameContorller.isReturn);
+        Assert.Equal(1, Time.timeScale);
+    }
+
+    [Fact]
+    public void B15_StageWithoutBossClearsToTheResults()
+    {
+        var b = BattleScene.Open("1001");
+        Host.Register("Audio/tongguan", new AudioClip { name = "tongguan" });
+        b.Play();
+        Scene.Frames(2.1f);
+        Scene.Press(KeyCode.Return);
+        Scene.Frames(0.1f);
+        Assert.True(Host.Touch(b.game.drop.First(d => d.name == "1001(Clone)"), b.Player));
+        Scene.Frames(10);
+        Assert.NotEmpty(b.Enemies);
+        foreach (var enemy in b.Enemies) Assert.True(Host.Touch(b.boundary.gameObject, enemy, "OnTriggerExit2D"));
+        Scene.Frames(0.1f);
+        Assert.Equal("tongguan", b.pos.passLevel.clip.name);
+        Assert.True(b.pos.passLevel.isPlaying);
+        Assert.False(b.pos.main.isPlaying);
+        Scene.Frames(1.8f);
+        Assert.Equal(-7, b.Player.transform.position.x);
+        Assert.Equal("0", PlayerPrefs.GetString("passcount"));
+        Scene.Frames(0.3f);
+        Assert.True(b.Player.transform.position.x > -7);
+        Assert.Equal("1", PlayerPrefs.GetString("passcount"));
+        Assert.Equal(0, Host.SceneLoads);
+        string score = b.game.scoreText.text;
+        Scene.Frames(2.5f);
+        Assert.Equal("Clear", Application.loadedLevelName);
+        Assert.Equal(10, GameContorller.passGold);
+        Assert.Equal(int.Parse(score), GameContorller.passScore);
+        Assert.True(GameContorller.passScore >= 100);
+    }
 }
