@@ -46,17 +46,23 @@ namespace UnityEngine
         internal static double fixedAccumulator;
         internal static Action pendingLoad;
 
+        // The scene's objects in hierarchy order, collected again after each change to it.
+        internal static int version;
+        static int collected = -1;
+        static List<GameObject> sceneObjects;
         internal static IEnumerable<GameObject> SceneObjects()
         {
+            if (collected == version) return sceneObjects;
             var list = new List<GameObject>();
-            foreach (var root in roots.ToArray()) Collect(root.transform, list);
-            return list;
+            foreach (var root in roots) Collect(root.transform, list);
+            collected = version;
+            return sceneObjects = list;
         }
         static void Collect(Transform t, List<GameObject> list)
         {
             if (t.gameObject.destroyed) return;
             list.Add(t.gameObject);
-            foreach (var child in t.children.ToArray()) Collect(child, list);
+            foreach (var child in t.children) Collect(child, list);
         }
         static List<MonoBehaviour> Behaviours() =>
             SceneObjects().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
@@ -115,6 +121,7 @@ namespace UnityEngine
             foreach (var comp in go.components) comp.destroyed = true;
             if (go.transform.parent == null) roots.Remove(go);
             else go.transform.parent.children.Remove(go.transform);
+            version++;
         }
 
         // Advances a coroutine to its next yield.
@@ -215,6 +222,7 @@ namespace UnityEngine
                     CopyFields(from, (Component)pair.Value, map);
             copy.name = source.name + "(Clone)";
             roots.Add(copy);
+            version++;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             AwakeHierarchy(copy);
@@ -282,6 +290,7 @@ namespace UnityEngine
         {
             foreach (var root in roots.ToArray()) DestroyNow(root);
             roots.Clear();
+            version++;
             routines.Clear();
             invokes.Clear();
             pendingDestroy.Clear();

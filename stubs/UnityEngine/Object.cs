@@ -55,6 +55,7 @@ namespace UnityEngine
             transform.go = this;
             components.Add(transform);
             if (inScene) Engine.roots.Add(this);
+            Engine.version++;
         }
 
         public GameObject gameObject => this;
@@ -214,6 +215,7 @@ namespace UnityEngine
                 parent_ = value;
                 if (value != null) value.children.Add(this);
                 else Engine.roots.Add(go);
+                Engine.version++;
                 position = pos;
                 rotation = rot;
             }

@@ -50,7 +50,7 @@ class BattleScene
             Scene.Child(player, "ShotSpawn").transform.localPosition = new Vector3(1, 0, 0);
         }
         foreach (var (path, tag) in new[] { ("PlayerBullet/", "Bullet"), ("EnemyBullet/", "EnemyBullet") })
-            foreach (int pattern in Enumerable.Range(1, 13).SelectMany(k => new[] { 1000 + k, 2000 + k, 3000 + k }).Concat(new[] { 3015, 3016, 3018, 3028, 3037 }))
+            foreach (int pattern in Enumerable.Range(1, 13).SelectMany(k => new[] { 1000 + k, 2000 + k, 3000 + k }).Where(d => path != "PlayerBullet/" || d != 3004).Concat(new[] { 3015, 3016, 3018, 3028, 3037 }))
             {
                 var root = Body(Host.Prefab(path + pattern), tag);
                 root.AddComponent<DandohMove>().bulletPos = new Vector3[15];
@@ -83,6 +83,7 @@ class BattleScene
             drop.AddComponent<EnemyMove>();
         }
         Host.Prefab("Enemy1/shouji").AddComponent<SpriteRenderer>();
+        BossPrefabs();
         var explode = Host.Prefab("BossDeath/Explode3");
         explode.AddComponent<SpriteRenderer>();
         explode.AddComponent<ExplodeEffect>().spriteArray = new[] { new Sprite(), new Sprite() };
@@ -94,6 +95,77 @@ class BattleScene
             part.SetActive(false);
             return part;
         }).ToArray();
+    }
+
+    static ExplodeEffect Frames(GameObject go, int frames)
+    {
+        go.AddComponent<SpriteRenderer>();
+        var effect = go.AddComponent<ExplodeEffect>();
+        effect.spriteArray = new Sprite[frames];
+        effect.intervalTime = 0.1f;
+        return effect;
+    }
+
+    // The bosses Enemy2/1..8, their patterns BossSkill/<id>, lasers, missile marks, death
+    // effect, and plane 3's upgraded pattern, a laser beam.
+    static void BossPrefabs()
+    {
+        for (int n = 1; n <= 8; n++)
+        {
+            var boss = Host.Prefab("Enemy2/" + n);
+            boss.tag = "Boss";
+            boss.AddComponent<AudioSource>();
+            var warning = boss.AddComponent<AudioSource>();
+            boss.AddComponent<SpriteRenderer>();
+            boss.AddComponent<BoxCollider2D>();
+            boss.AddComponent<Animator>().enabled = false;
+            var script = boss.AddComponent<BossGameContorller>();
+            script.isBossStartPos = true;
+            script.gaoNengAudio = warning;
+            var skill = boss.AddComponent<BossSkill>();
+            skill.enabled = false;
+            skill.shotSpawn = new[] { Scene.Child(boss, "ShotSpawn0").transform, Scene.Child(boss, "ShotSpawn1").transform };
+            skill.shotSpawn[0].localPosition = new Vector3(-1, 0.5f, 0);
+            skill.shotSpawn[1].localPosition = new Vector3(-1, -0.5f, 0);
+        }
+        foreach (int pattern in new[] { 3001, 3034, 3035, 3036, 3007 })
+        {
+            var root = Host.Prefab("BossSkill/" + pattern);
+            for (int i = 1; i <= 2; i++)
+            {
+                var bullet = Body(Scene.Child(root, "Bullet" + i), "EnemyBullet");
+                bullet.AddComponent<BoxCollider2D>();
+                bullet.AddComponent<SkillBulletMove>().deleteTimer = 1;
+                bullet.transform.localPosition = new Vector3(0, i == 1 ? 0.3f : -0.3f, 0);
+            }
+        }
+        foreach (var laser in new[] { "BossLaser", "TaperLaser" })
+        {
+            var beam = Scene.Child(Host.Prefab("BossSkill/" + laser), "Beam");
+            beam.tag = "Laser";
+            beam.AddComponent<BoxCollider2D>();
+            beam.AddComponent<BossLaser>();
+            Frames(beam, 2);
+        }
+        foreach (var mark in new[] { "Warning", "Line" })
+        {
+            var go = Host.Prefab("BossSkill/" + mark);
+            go.AddComponent<SpriteRenderer>();
+            go.AddComponent<BulletController>().deleteTime = 2;
+        }
+        var death = Host.Prefab("BossDeath/BossDeath1");
+        death.AddComponent<BossDeath>().explode = Enumerable.Range(0, 8).Select(i =>
+        {
+            var part = Scene.Child(death, "Explode" + i);
+            Frames(part, 2).enabled = false;
+            return part;
+        }).ToArray();
+        var beamHolder = Scene.Child(Host.Prefab("PlayerBullet/3004"), "Holder");
+        var playerBeam = Scene.Child(beamHolder, "Bullet1");
+        playerBeam.tag = "Bullet";
+        playerBeam.AddComponent<BoxCollider2D>();
+        playerBeam.AddComponent<PlayerLaser>();
+        Frames(playerBeam, 2);
     }
 
     BattleScene()
@@ -124,11 +196,13 @@ class BattleScene
             p.passLevel = Scene.Add<AudioSource>("PositionInfo/PassLevel");
             p.passDialog = Scene.Hidden("Canvas/PassDialog");
             p.panel = Scene.Obj("Canvas/BossPanel");
+            p.panel.transform.position = new Vector3(0, 10, 0);
             p.hpSprite = Scene.Add<Image>("Canvas/BossPanel/Hp");
             p.bossWarning = Scene.Hidden("Canvas/BossWarning").AddComponent<Image>().GetComponent<RectTransform>();
             p.vs = Scene.Obj("Canvas/Vs");
             p.vsPos = Scene.Obj("Positions/Vs");
             p.bossIconPos = Scene.Obj("Positions/BossIcon");
+            p.bossIconPos.transform.position = new Vector3(0, 4, 0);
             p.hpValue = Scene.Add<Image>("Canvas/PlayerHp");
             p.resurrectionButton = die[0];
             p.cancelButton = die[1];
@@ -243,6 +317,21 @@ class BattleScene
             Scene.Frames(0.05f);
         }
     }
+    // A boss level played up to the boss's arrival, its arrival lines paged through.
+    public static BattleScene BossFight(string level = "1005", params string[] save)
+    {
+        var b = Open(level, save);
+        b.Play();
+        for (int i = 0; i < 2000 && Time.timeScale == 1; i++) Scene.Frames(0);
+        while (b.intro.isTalk)
+        {
+            Host.Key(KeyCode.Return, EventType.KeyUp);
+            Scene.Frames(0.05f);
+        }
+        return b;
+    }
+    public GameObject BossObj => GameObject.FindGameObjectWithTag("Boss");
+    public BossGameContorller Boss => BossObj.GetComponent<BossGameContorller>();
     public GameObject Player => GameObject.FindGameObjectWithTag("Player");
     public PlayerContorller Plane => Player.GetComponent<PlayerContorller>();
     // A flying bullet of the player's or the enemies' that has started (its collider is added).
@@ -257,6 +346,8 @@ class BattleScene
         shot.damage = damage;
         return shot.gameObject;
     }
+    public static BossLaser[] Lasers => GameObject.FindGameObjectsWithTag("Laser").Select(g => g.GetComponent<BossLaser>()).ToArray();
+    public static GameObject[] Untagged(string name) => GameObject.FindGameObjectsWithTag("Untagged").Where(g => g.name == name).ToArray();
     public static GameObject[] Named(string name) => GameObject.FindGameObjectsWithTag("Enemy").Where(e => e.name == name).ToArray();
     public GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemy");
 }
