@@ -106,6 +106,10 @@ public class BossGameContorller : MonoBehaviour {
 		DropInfo enemyDrop =GameConfigure.dropData.getDropInfoForID(diaoluo);
 		wupin1 = enemyDrop.wupinID1;
 		shuliang1 = enemyDrop.shuliang1;
+		wupin2 = enemyDrop.wupinID2;
+		shuliang2 = enemyDrop.shuliang2;
+		wupin3 = enemyDrop.wupinID3;
+		shuliang3 = enemyDrop.shuliang3;
 
 
 		startHp=enemyData.hp;
@@ -354,7 +358,7 @@ public class BossGameContorller : MonoBehaviour {
 			GameContorller._instance.DropObjectManage (transform.position,Quaternion.identity,wupin3,1);
 		} else {
 			for(int i=1;i<=shuliang3;i++){
-				GameContorller._instance.DropObjectManage (transform.position,Quaternion.Euler(0, 0, 360/shuliang1*i),wupin3,1);
+				GameContorller._instance.DropObjectManage (transform.position,Quaternion.Euler(0, 0, 360/shuliang3*i),wupin3,1);
 			}
 		}
 		// The object is destroyed at the end of the frame, so the calls that follow still run.

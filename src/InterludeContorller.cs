@@ -552,7 +552,7 @@ public class InterludeContorller : MonoBehaviour
                             //将和角色头像相关的隐藏
                             enemyImage.gameObject.SetActive(false);
                             playerImage.gameObject.SetActive(false);
-                            enemyTalkBg.SetActive(false);
+                            enemyTalkBg.SetActive(true);
                             playerTalkBg.SetActive(false);
                             talkBg.gameObject.SetActive(true);
                             //小手提示动画的打开

@@ -494,4 +494,27 @@ public class BattleTests
         Assert.Equal(int.Parse(score), GameContorller.passScore);
         Assert.True(GameContorller.passScore >= 100);
     }
+
+    [Fact]
+    public void B16_LeavingThePlayAreaPoolsOrRemoves()
+    {
+        var b = BattleScene.BossFight();
+        var edge = b.boundary.gameObject;
+        var enemy = b.Enemies[0];
+        Assert.True(Host.Touch(edge, enemy, "OnTriggerExit2D"));
+        Assert.False(enemy.activeSelf);
+        Assert.False(enemy.GetComponent<EnemyMove>().enabled);
+        var pooled = BattleScene.Shot("EnemyBullet");
+        Assert.NotNull(pooled.transform.parent.GetComponent<DandohMove>());
+        Host.Touch(edge, pooled, "OnTriggerExit2D");
+        var shot = BattleScene.Shot();
+        Host.Touch(edge, shot, "OnTriggerExit2D");
+        b.BossObj.SendMessage("Attack1");
+        Scene.Frames(0.1f);
+        var bossShot = BattleScene.Untagged("3001(Clone)")[0].transform.GetChild(0).gameObject;
+        Assert.True(Host.Touch(edge, bossShot, "OnTriggerExit2D"));
+        Scene.Frames(0);
+        Assert.True(pooled.activeSelf && shot.activeSelf);
+        Assert.True(bossShot == null);
+    }
 }

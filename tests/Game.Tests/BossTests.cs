@@ -106,4 +106,158 @@ public class BossTests
         Assert.Equal(Quaternion.Euler(0, 0, 180), missiles[0].transform.rotation);
         Assert.Equal(40, missiles[0].GetComponentInChildren<SkillBulletMove>().damage);
     }
+
+    [Fact]
+    public void X3_DamageBothWays()
+    {
+        var b = BattleScene.Open("1005", "bomb", "1");
+        b.Play();
+        Scene.Frames(14.2f);
+        var boss = b.BossObj;
+        Assert.True(Host.Touch(boss, BattleScene.Shot()));
+        Assert.Equal(5000, b.Boss.hp);
+        for (int i = 0; i < 300 && Time.timeScale == 1; i++) Scene.Frames(0);
+        while (b.intro.isTalk) { Host.Key(KeyCode.Return, EventType.KeyUp); Scene.Frames(0.05f); }
+
+        var shot = BattleScene.Shot();
+        Host.Touch(boss, shot);
+        Assert.Equal(5000 - 12, b.Boss.hp);
+        Assert.False(shot.activeSelf);
+        Assert.Equal(Color.red, boss.GetComponent<SpriteRenderer>().material.color);
+        Scene.Frames(0.6f);
+        Assert.Equal(Color.white, boss.GetComponent<SpriteRenderer>().material.color);
+
+        Scene.Press(KeyCode.Return);
+        Scene.Frames(0.1f);
+        Assert.Equal(5000 - 12 - 500, b.Boss.hp);
+        Scene.Frames(1);
+        Assert.Equal(5000 - 12 - 500, b.Boss.hp);
+
+        var plane = b.Plane;
+        float hp = plane.hp;
+        Assert.True(Host.Touch(boss, b.Player));
+        Assert.Equal(hp - 50, plane.hp);
+        Assert.Equal(5000 - 12 - 500 - 50, b.Boss.hp);
+        Scene.Frames(2.1f);
+        boss.SendMessage("Attack1");
+        Scene.Frames(0.1f);
+        Assert.True(Host.Touch(BattleScene.Untagged("3001(Clone)")[0].transform.GetChild(0).gameObject, b.Player));
+        Assert.Equal(hp - 80, plane.hp);
+        Scene.Frames(2.1f);
+        boss.SendMessage("Attack2");
+        Scene.Frames(1.2f);
+        var beam = BattleScene.Lasers[0].gameObject;
+        Assert.True(Host.Touch(beam, b.Player));
+        Assert.Equal(hp - 85, plane.hp);
+        Assert.False(Host.Touch(beam, b.Player, "OnTriggerStay2D"));
+        Scene.Frames(1);
+        boss.SendMessage("Attack2");
+        Scene.Frames(1.2f);
+        Assert.True(Host.Touch(BattleScene.Lasers.Last().gameObject, b.Player, "OnTriggerStay2D"));
+        Assert.Equal(hp - 90, plane.hp);
+    }
+
+    [Fact]
+    public void X4_BelowHalfHealthTheBossPatrols()
+    {
+        var b = BattleScene.BossFight();
+        var boss = b.BossObj.transform;
+        b.Boss.hp = 2400;
+        var ys = new System.Collections.Generic.List<float>();
+        for (int i = 0; i < 330; i++)
+        {
+            Scene.Frames(0);
+            ys.Add(boss.position.y);
+            Assert.Equal(5, boss.position.x);
+        }
+        int top = ys.IndexOf(ys.Max()), bottom = ys.IndexOf(ys.Min());
+        Assert.InRange(ys[top], 2.39f, 2.5f);
+        Assert.InRange(ys[bottom], -2.5f, -2.39f);
+        Assert.True(top < bottom);
+        Assert.True(ys.Last() > ys[bottom] + 1);
+    }
+
+    [Fact]
+    public void X5_BossDeathDropsTalksAndClears()
+    {
+        var b = BattleScene.BossFight();
+        Host.Register("Audio/bosssiwang", new AudioClip { name = "bosssiwang" });
+        var boss = b.BossObj;
+        int score = int.Parse(b.game.scoreText.text);
+        b.Boss.hp = 10;
+        Host.Touch(boss, BattleScene.Shot());
+        Scene.Frames(0.5f);
+        Assert.False(b.Boss.isAttack);
+        Assert.False(boss.GetComponent<BossSkill>().enabled);
+        Assert.Equal("isDeath", Assert.Single(boss.GetComponent<Animator>().Triggers));
+        Assert.Single(BattleScene.Untagged("BossDeath1(Clone)"));
+        Assert.Equal("bosssiwang", b.pos.enemyAudio.clip.name);
+        Assert.Equal((score + 5000).ToString(), b.game.scoreText.text);
+        Assert.False(b.Player.GetComponent<BoxCollider2D>().enabled);
+        Assert.True(b.Plane.isBossDeath);
+
+        int drops = b.game.drop.Count;
+        boss.SendMessage("BossDeath");
+        var items = b.game.drop.Skip(drops).ToArray();
+        Assert.Equal(new[] { "1001", "1001", "1001", "1001", "1001", "1003", "1002", "1002" }, items.Select(d => d.name.Replace("(Clone)", "")));
+        Assert.Equal(Quaternion.Euler(0, 0, 180), items[6].transform.rotation);
+        Assert.Equal(Quaternion.Euler(0, 0, 72), items[0].transform.rotation);
+        Assert.Equal(0, Time.timeScale);
+        Scene.Frames(0.2f);
+        Assert.Null(b.BossObj);
+        Assert.Equal("我还会回来的……", b.intro.enemyTalk.text);
+        Assert.True(b.intro.enemyTalkBg.activeInHierarchy);
+        Assert.Equal((score + 5000).ToString(), b.game.scoreText.text);
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Scene.Frames(0.1f);
+        Assert.Equal("任务完成！", b.intro.playTalk.text);
+        Host.Key(KeyCode.Return, EventType.KeyUp);
+        Scene.Frames(0.1f);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(b.intro.hand[0].GetComponent<HandContorller>().enabled);
+        Scene.Frames(1.8f);
+        Assert.Equal(-7, b.Player.transform.position.x);
+        Scene.Frames(0.3f);
+        Assert.True(b.Player.transform.position.x > -7);
+        Scene.Frames(3);
+        Assert.Equal("Clear", Application.loadedLevelName);
+        Assert.Equal(score + 5000, GameContorller.passScore);
+        Assert.Equal("5", PlayerPrefs.GetString("passcount"));
+    }
+
+    [Fact]
+    public void X6_PlayerLaserFollowsThePlaneAndStopsAtATarget()
+    {
+        var b = BattleScene.Open("1001", "fightplane", "100301", "plane3", "100301");
+        b.Play();
+        Scene.Frames(2.2f);
+        b.game.DropObjectManage(b.Player.transform.position, Quaternion.identity, 1002, 1);
+        Scene.Frames(0);
+        Host.Touch(b.game.drop[0], b.Player);
+        Scene.Frames(0.4f);
+        var beam = GameObject.FindGameObjectsWithTag("PlayerLaser")[0].transform;
+        Assert.Equal(b.Player.transform, beam.parent.parent);
+        Assert.Equal("304", beam.name);
+        float sx = b.Player.transform.GetChild(0).position.x;
+        Assert.Equal((sx + 11) / 2, beam.position.x, 3);
+        Assert.Equal((11 - sx) / 2.5f, beam.localScale.y, 3);
+        Host.Key(KeyCode.UpArrow, EventType.KeyDown);
+        Scene.Frames(0.3f);
+        Host.Key(KeyCode.UpArrow, EventType.KeyUp);
+        Scene.Frames(0);
+        Assert.True(b.Player.transform.position.y > 1);
+        Assert.Equal(b.Player.transform.position.y, beam.position.y, 3);
+
+        var enemy = b.Enemies.First(e => e.transform.position.x < 9);
+        Assert.True(Host.Touch(beam.gameObject, enemy));
+        Scene.Frames(0);
+        float ex = enemy.transform.position.x;
+        Assert.Equal((sx + ex) / 2, beam.position.x, 1);
+        Assert.Equal((ex - sx) / 2.5f, beam.localScale.y, 1);
+        Scene.Press(KeyCode.Return);
+        Scene.Frames(0.1f);
+        Assert.False(enemy.activeSelf);
+        Assert.Equal((sx + 11) / 2, beam.position.x, 3);
+        Assert.Equal((11 - sx) / 2.5f, beam.localScale.y, 3);
+    }
 }
