@@ -517,4 +517,27 @@ public class BattleTests
         Assert.True(pooled.activeSelf && shot.activeSelf);
         Assert.True(bossShot == null);
     }
+
+    [Fact]
+    public void DropChancesAreInHundredthsOfAPercent()
+    {
+        var b = BattleScene.Open("1001");
+        var row = GameConfigure.dropData.getDropInfoForID(2);
+        var (second, third) = (row.gailv2, row.gailv3);
+        (row.gailv2, row.gailv3) = (10000, 99);
+        try
+        {
+            b.Play();
+            Scene.Frames(2.1f);
+            Scene.Press(KeyCode.Return);
+            Scene.Frames(0.1f);
+            Assert.Equal(2, b.game.drop.Count(d => d.name == "1001(Clone)"));
+            Assert.Equal(2, b.game.drop.Count(d => d.name == "1002(Clone)"));
+            Assert.DoesNotContain(b.game.drop, d => d.name == "1003(Clone)");
+        }
+        finally
+        {
+            (row.gailv2, row.gailv3) = (second, third);
+        }
+    }
 }
