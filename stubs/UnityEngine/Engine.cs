@@ -15,6 +15,7 @@ namespace UnityEngine
         internal IEnumerator routine;
         internal bool done, endOfFrame;
         internal double resumeAt;
+        internal int frame;
     }
     public class YieldInstruction { }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
@@ -44,6 +45,7 @@ namespace UnityEngine
         static readonly List<Object> pendingDestroy = new List<Object>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
         internal static double fixedAccumulator;
+        static int frameCount;
         internal static Action pendingLoad;
 
         // The scene's objects in hierarchy order, collected again after each change to it.
@@ -133,6 +135,7 @@ namespace UnityEngine
             catch (Exception e) { Host.Fail(e); more = false; }
             if (!more) { co.done = true; return; }
             object y = co.routine.Current;
+            co.frame = frameCount;
             co.endOfFrame = y is WaitForEndOfFrame;
             co.resumeAt = y is WaitForSeconds w ? Time.scaledTime + w.seconds : 0;
         }
@@ -141,6 +144,8 @@ namespace UnityEngine
             foreach (var co in routines.ToArray())
             {
                 if (co.done || co.owner.destroyed || co.endOfFrame != endOfFrame || Time.scaledTime < co.resumeAt) continue;
+                // A routine that yielded null or waits in this frame resumes in a later one.
+                if (!endOfFrame && co.frame == frameCount) continue;
                 Advance(co);
             }
             routines.RemoveAll(r => r.done || r.owner.destroyed);
@@ -186,6 +191,7 @@ namespace UnityEngine
             RunInvokes();
             ResumeRoutines(true);
             EndOfFrame();
+            frameCount++;
         }
 
         static void EndOfFrame()

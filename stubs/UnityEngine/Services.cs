@@ -9,7 +9,7 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsEditor = 7, Android = 11 }
+    public enum RuntimePlatform { Android = 11 }
 
     public static class Application
     {
@@ -58,7 +58,6 @@ namespace UnityEngine
             loaded = true;
             Application.Loaded(scene, "");
         }
-        public bool isDone => loaded;
         public float progress => loaded ? 1 : 0.9f;
         // While activation is held back the scene waits; it loads at the end of the frame in
         // which this is set true.
@@ -96,7 +95,6 @@ namespace UnityEngine
         public static int GetInt(string key) =>
             Values.TryGetValue(key, out var v) && v.ValueKind == JsonValueKind.Number ? v.GetInt32() : 0;
         public static void DeleteKey(string key) => Values.Remove(key);
-        public static void DeleteAll() => Values.Clear();
         public static void Save() => File.WriteAllText(FilePath, JsonSerializer.Serialize(Values));
     }
 
