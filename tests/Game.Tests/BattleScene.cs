@@ -25,12 +25,8 @@ class BattleScene
     // A new process on the given level with the first launch's save and these changes.
     public static BattleScene Open(string level, params string[] save)
     {
-        Scene.New();
-        Scene.Tables();
-        foreach (var (key, value) in new[] { ("plane1", "100101"), ("plane2", "0"), ("plane3", "0"), ("fightplane", "100101"),
-            ("gold", "0"), ("bomb", "0"), ("passcount", "0"), ("firstlogin", "1"), ("level", level) })
-            PlayerPrefs.SetString(key, value);
-        for (int i = 0; i < save.Length; i += 2) PlayerPrefs.SetString(save[i], save[i + 1]);
+        Scene.Launch(save);
+        PlayerPrefs.SetString("level", level);
         ButtonSelect.isFight = true;
         Prefabs();
         return new BattleScene();

@@ -23,17 +23,13 @@ class MenuScene
     // A new process's menu with the first launch's save, changed by the given key/value pairs.
     public static MenuScene Open(params string[] save)
     {
-        Scene.New();
-        Scene.Tables();
-        foreach (var (key, value) in new[] { ("plane1", "100101"), ("plane2", "0"), ("plane3", "0"), ("fightplane", "100101"),
-            ("gold", "0"), ("bomb", "0"), ("level", "0"), ("passcount", "0"), ("firstlogin", "1") })
-            PlayerPrefs.SetString(key, value);
-        return Reopen(save);
+        Scene.Launch(save);
+        return Reopen();
     }
     // The menu loaded again in the same process, with these save changes.
     public static MenuScene Reopen(params string[] save)
     {
-        for (int i = 0; i < save.Length; i += 2) PlayerPrefs.SetString(save[i], save[i + 1]);
+        Scene.Save(save);
         var scene = new MenuScene();
         Scene.Frames(0.1f);
         return scene;

@@ -40,6 +40,22 @@ static class Scene
         New();
     }
 
+    // A new process after a first launch: the tables loaded and the save that ReadJsonFile seeds,
+    // changed by the given key/value pairs.
+    public static void Launch(params string[] save)
+    {
+        New();
+        Tables();
+        foreach (var (key, value) in new[] { ("plane1", "100101"), ("plane2", "0"), ("plane3", "0"), ("fightplane", "100101"),
+            ("gold", "0"), ("bomb", "0"), ("level", "0"), ("passcount", "0"), ("firstlogin", "1") })
+            PlayerPrefs.SetString(key, value);
+        Save(save);
+    }
+    public static void Save(params string[] save)
+    {
+        for (int i = 0; i < save.Length; i += 2) PlayerPrefs.SetString(save[i], save[i + 1]);
+    }
+
     // The object at a slash path, made with its missing parents.
     public static GameObject Obj(string path)
     {
