@@ -102,7 +102,8 @@ namespace UnityEngine
             foreach (var c in go.components.ToArray()) Awake(c);
             foreach (var child in go.transform.children.ToArray()) AwakeHierarchy(child.gameObject);
         }
-        internal static void StopRoutinesIn(GameObject go) =>
+        // Deactivating an object stops the coroutines of its behaviours.
+        internal static void StopInactiveRoutines() =>
             routines.RemoveAll(r => !r.owner.go.activeInHierarchy);
 
         internal static void Destroy(Object obj)

@@ -76,7 +76,7 @@ namespace UnityEngine
             if (activeSelf_ == value) return;
             activeSelf_ = value;
             if (value) Engine.AwakeHierarchy(this);
-            else Engine.StopRoutinesIn(this);
+            else Engine.StopInactiveRoutines();
         }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));

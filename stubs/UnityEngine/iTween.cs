@@ -17,7 +17,7 @@ public class iTween : MonoBehaviour
     {
         iTween running = null;
         foreach (var c in target.components)
-            if (c is iTween tween && tween.scale == scale && !tween.done && tween != null) running = tween;
+            if (c is iTween tween && tween.scale == scale && !tween.done) running = tween;
         if (running != null && running.to == to) return;
         if (running == null) running = target.AddComponent<iTween>();
         running.scale = scale;

@@ -13,7 +13,6 @@ class BattleScene
     public IGamePay pay;
     public BgMove[] layers;
 
-    static Button[] Btns(string parent, params string[] names) => names.Select(n => Scene.Btn(parent + "/" + n)).ToArray();
     static GameObject Body(GameObject go, string tag)
     {
         go.tag = tag;
@@ -167,9 +166,9 @@ class BattleScene
     BattleScene()
     {
         var buyBomb = Scene.Hidden("Canvas/BuyBomb").AddComponent<Image>().transform;
-        var buy = Btns("Canvas/BuyBomb", "BuyButton", "BuyBombCancelButton");
+        var buy = Scene.Btns("Canvas/BuyBomb", "BuyButton", "BuyBombCancelButton");
         var bombInfo = Scene.Add<Text>("Canvas/Bomb");
-        var die = Btns("Canvas/DieDialog", "ResurrectionButton", "ResurrectionCancelButton");
+        var die = Scene.Btns("Canvas/DieDialog", "ResurrectionButton", "ResurrectionCancelButton");
         Scene.Hidden("Canvas/DieDialog");
         pay = Scene.Add<IGamePay>("IGamePay");
         Scene.Add<AudioSource>("Audio");
@@ -256,17 +255,17 @@ class BattleScene
             g.dieDialogArray = die;
             g.dieDialog = Scene.Obj("Canvas/DieDialog").GetComponent<RectTransform>();
             g.passDialog = Scene.Obj("Canvas/PassDialog").GetComponent<RectTransform>();
-            g.passDialogArray = Btns("Canvas/PassDialog", "PassExitButton", "RestButton", "PassButton");
+            g.passDialogArray = Scene.Btns("Canvas/PassDialog", "PassExitButton", "RestButton", "PassButton");
             g.buyBombDialog = buyBomb.GetComponent<RectTransform>();
             g.buyBombCancelArray = buy;
             g.exitDialog = Scene.Hidden("Canvas/ExitDialog").GetComponent<RectTransform>();
-            g.exitBgArray = Btns("Canvas/ExitDialog", "ExitConfirmButton", "ExitCancelButton");
+            g.exitBgArray = Scene.Btns("Canvas/ExitDialog", "ExitConfirmButton", "ExitCancelButton");
             g.bombHint = Scene.Hidden("Canvas/BombHint");
             g.giftBagGetBg = Scene.Hidden("Canvas/GiftBagGet");
             g.giftBagBuyBg = Scene.Hidden("Canvas/GiftBagBuy");
             g.SecondaryConfirmationBg = Scene.Hidden("Canvas/Secondary");
             g.moneyInfo = Scene.Add<Text>("Canvas/Secondary/Money");
-            g.SecondaryConfirmationArray = Btns("Canvas/Secondary", "BuyGoodsButton", "CancelGoodsButton");
+            g.SecondaryConfirmationArray = Scene.Btns("Canvas/Secondary", "BuyGoodsButton", "CancelGoodsButton");
         });
 
         intro = Scene.Script<InterludeContorller>("InterludeContorller", i =>
@@ -292,7 +291,7 @@ class BattleScene
             i.playerIcon = Scene.Obj("Canvas/PlayerIcon");
             i.score = Scene.Obj("Canvas/ScoreIcon");
             i.go = Scene.Hidden("Canvas/IntroExit");
-            i.buttonArray = Btns("Canvas/IntroExit", "IntroExitButton", "IntroCancelButton");
+            i.buttonArray = Scene.Btns("Canvas/IntroExit", "IntroExitButton", "IntroCancelButton");
             i.hand = new[] { "Canvas/Talk/Hand1", "Canvas/Talk/Hand2" }.Select(path =>
             {
                 var hand = Scene.Add<HandContorller>(path);
@@ -307,6 +306,11 @@ class BattleScene
     public void Play()
     {
         Scene.Frames(3.1f);
+        PageTalk();
+    }
+    // Pages the dialogue on screen with Return until it ends.
+    public void PageTalk()
+    {
         while (intro.isTalk)
         {
             Host.Key(KeyCode.Return, EventType.KeyUp);
@@ -319,11 +323,7 @@ class BattleScene
         var b = Open(level, save);
         b.Play();
         for (int i = 0; i < 2000 && Time.timeScale == 1; i++) Scene.Frames(0);
-        while (b.intro.isTalk)
-        {
-            Host.Key(KeyCode.Return, EventType.KeyUp);
-            Scene.Frames(0.05f);
-        }
+        b.PageTalk();
         return b;
     }
     public GameObject BossObj => GameObject.FindGameObjectWithTag("Boss");

@@ -117,7 +117,7 @@ public class BossTests
         Assert.True(Host.Touch(boss, BattleScene.Shot()));
         Assert.Equal(5000, b.Boss.hp);
         for (int i = 0; i < 300 && Time.timeScale == 1; i++) Scene.Frames(0);
-        while (b.intro.isTalk) { Host.Key(KeyCode.Return, EventType.KeyUp); Scene.Frames(0.05f); }
+        b.PageTalk();
 
         var shot = BattleScene.Shot();
         Host.Touch(boss, shot);

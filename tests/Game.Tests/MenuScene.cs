@@ -16,7 +16,6 @@ class MenuScene
     public HandContorller hand;
     public Button[] levels;
 
-    static Button[] Btns(string parent, params string[] names) => names.Select(n => Scene.Btn(parent + "/" + n)).ToArray();
     static T[] Many<T>(string parent, int count) where T : Component =>
         Enumerable.Range(0, count).Select(i => Scene.Add<T>(parent + "/" + i)).ToArray();
 
@@ -136,23 +135,23 @@ class MenuScene
             p.nameImage = Many<Image>("Canvas/PlaneBg/Name", 3);
             p.selectBgArray = Many<Image>("Canvas/PlaneBg/Select", 3);
             p.intensifyPrompt = Scene.Obj("Canvas/PlaneBg/IntensifyPrompt");
-            p.intensifyButtonArray = Btns("Canvas/PlaneBg/IntensifyPrompt", "IntensifyShoppingButton", "IntensifyCancelButton");
+            p.intensifyButtonArray = Scene.Btns("Canvas/PlaneBg/IntensifyPrompt", "IntensifyShoppingButton", "IntensifyCancelButton");
             p.upgradeLevelBg = Scene.Obj("Canvas/PlaneBg/UpgradeLevelBg");
-            p.upgradeLevelButtonArray = Btns("Canvas/PlaneBg/UpgradeLevelBg", "UpgradeLevelButton", "UpgradeCancelButton");
+            p.upgradeLevelButtonArray = Scene.Btns("Canvas/PlaneBg/UpgradeLevelBg", "UpgradeLevelButton", "UpgradeCancelButton");
             p.moneyCount = Scene.Add<Text>("Canvas/PlaneBg/MoneyCount");
             p.planeMoney = Scene.Add<Text>("Canvas/PlaneBg/PlaneMoney");
             p.BuyGoldPrompt = Scene.Obj("Canvas/PlaneBg/BuyGoldPrompt");
-            p.buyGoldPromptArray = Btns("Canvas/PlaneBg/BuyGoldPrompt", "IntensifyShoppingButtonBuyGold", "IntensifyCancelButtonBuyGold");
+            p.buyGoldPromptArray = Scene.Btns("Canvas/PlaneBg/BuyGoldPrompt", "IntensifyShoppingButtonBuyGold", "IntensifyCancelButtonBuyGold");
             p.goldArray = new[] { Scene.Add<Text>("Canvas/ShoppingBg/Gold") };
         });
 
         menu = Scene.Script<ButtonSelect>("ButtonSelect", b =>
         {
-            b.bgButtonArray = Btns("Canvas/Bg", "ShotsButton", "ShopButton", "PlaneButton").Select(x => x.gameObject).ToArray();
-            b.planeButtonArray = Btns("Canvas/PlaneBg", "CombatButton1", "CombatButton2", "UpgradeButton", "BackButton").Select(x => x.gameObject).ToArray();
+            b.bgButtonArray = Scene.Btns("Canvas/Bg", "ShotsButton", "ShopButton", "PlaneButton").Select(x => x.gameObject).ToArray();
+            b.planeButtonArray = Scene.Btns("Canvas/PlaneBg", "CombatButton1", "CombatButton2", "UpgradeButton", "BackButton").Select(x => x.gameObject).ToArray();
             b.levelButtonArray = levels.Select(x => x.gameObject).ToArray();
-            b.shopButtonArray = Btns("Canvas/ShoppingBg", "Article1", "Article2", "Article3", "Article4").Select(x => x.gameObject).ToArray();
-            b.shopBombButtonArray = Btns("Canvas/ShoppingBg/Bomb", "B0", "B1", "B2", "B3").Select(x => x.gameObject).ToArray();
+            b.shopButtonArray = Scene.Btns("Canvas/ShoppingBg", "Article1", "Article2", "Article3", "Article4").Select(x => x.gameObject).ToArray();
+            b.shopBombButtonArray = Scene.Btns("Canvas/ShoppingBg/Bomb", "B0", "B1", "B2", "B3").Select(x => x.gameObject).ToArray();
             b.bg = Scene.Obj("Canvas/Bg");
             b.planeBg = Scene.Obj("Canvas/PlaneBg");
             b.levelSelectBg = Scene.Obj("Canvas/LevelSelectBg");
@@ -187,20 +186,20 @@ class MenuScene
             b.promptBuy = Scene.Obj("Canvas/LevelSelectBg/PromptBuy");
             b.buyPlaneMoney = Scene.Add<Text>("Canvas/LevelSelectBg/PlaneMoney");
             b.buyPlaneMoney2 = Scene.Add<Text>("Canvas/LevelSelectBg/PlaneMoney2");
-            b.fightPlaneArray = Btns("Canvas/LevelSelectBg/PromptBuy", "FightPlaneButton", "FightPlaneCancelButton");
+            b.fightPlaneArray = Scene.Btns("Canvas/LevelSelectBg/PromptBuy", "FightPlaneButton", "FightPlaneCancelButton");
             b.textArray = new[] { Scene.Add<Text>("Canvas/PlaneBg/Text0").gameObject, Scene.Obj("Canvas/PlaneBg/Text1") };
             b.buyPlaneArray = new[] { "PlayGameButton", "Plane2Button", "Plane3Button" }
                 .Select((n, i) => Scene.Btn($"Canvas/LevelSelectBg/BuyPlanelBg/Card{i}/{n}")).ToArray();
-            b.payButtonArray = Btns("Canvas/LevelSelectBg/ConfirmBuyBg", "ConfirmBuyPlaneButton", "CancelBuyPlaneButton");
-            b.buyBombArray = Btns("Canvas/LevelSelectBg/ConfirmBuyBombBg", "ConfirmBuyBombButton", "CancelBuyBombButton");
+            b.payButtonArray = Scene.Btns("Canvas/LevelSelectBg/ConfirmBuyBg", "ConfirmBuyPlaneButton", "CancelBuyPlaneButton");
+            b.buyBombArray = Scene.Btns("Canvas/LevelSelectBg/ConfirmBuyBombBg", "ConfirmBuyBombButton", "CancelBuyBombButton");
             b.giftBagBg = Scene.Obj("GiftBag");
             b.giftBuyBg = Scene.Obj("GiftBuy");
-            b.giftBagGetArray = Btns("GiftBag", "GetGiftGagButton", "GetGiftGagCancelButton");
-            b.giftBagArray = Btns("GiftBuy", "BuyGiftBagButton", "CancelGiftBagButton");
+            b.giftBagGetArray = Scene.Btns("GiftBag", "GetGiftGagButton", "GetGiftGagCancelButton");
+            b.giftBagArray = Scene.Btns("GiftBuy", "BuyGiftBagButton", "CancelGiftBagButton");
             b.secondaryConfirmationBg = Scene.Obj("Secondary");
             b.moneyInfo = Scene.Add<Text>("Secondary/Money");
-            b.secondaryConfirmationButtonArray = Btns("Secondary", "SecondaryConfirmationBuy", "SecondaryConfirmationCancel");
-            b.getButton = Btns("Canvas/LevelSelectBg/BuyBombBg", "GetButton", "CanelGetBombButton");
+            b.secondaryConfirmationButtonArray = Scene.Btns("Secondary", "SecondaryConfirmationBuy", "SecondaryConfirmationCancel");
+            b.getButton = Scene.Btns("Canvas/LevelSelectBg/BuyBombBg", "GetButton", "CanelGetBombButton");
             b.panel = new[] { Scene.Obj("Canvas/Bg/ExitPrompt"), Scene.Obj("GiftBag"), Scene.Obj("Secondary"), Scene.Obj("Canvas/PlaneBg/BuyGoldPrompt") };
             b.arrow = Scene.Obj("Canvas/LevelSelectBg/ArrowHolder");
             b.arrow2 = Scene.Add<Image>("Canvas/LevelSelectBg/Arrow2").gameObject;

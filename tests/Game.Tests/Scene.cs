@@ -73,6 +73,7 @@ static class Scene
         Add<Image>(path + "/Hand").enabled = false;
         return Obj(path).AddComponent<Button>();
     }
+    public static Button[] Btns(string parent, params string[] names) => names.Select(n => Btn(parent + "/" + n)).ToArray();
     public static GameObject Hidden(string path)
     {
         var go = Obj(path);
