@@ -33,8 +33,6 @@ static class Program
             ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".tvshooter");
         Console.WriteLine("save folder: " + Application.persistentDataPath);
         bool firstLaunch = PlayerPrefs.GetString("firstlogin") == "";
-        foreach (var clip in new[] { "xuankuang", "kaishiyouxi" })
-            Host.Register("Audio/" + clip, new AudioClip { name = clip });
 
         // Scene 0, as its scene file would hold it.
         Obj("ReadJsonFile").AddComponent<ReadJsonFile>();

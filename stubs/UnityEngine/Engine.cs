@@ -181,8 +181,10 @@ namespace UnityEngine
                 fixedAccumulator -= 0.02;
                 Time.deltaTime = 0.02f;
                 foreach (var b in Behaviours()) if (Runs(b)) Call(b, "FixedUpdate");
-                foreach (var body in SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>()))
-                    if (body != null) body.position += body.velocity * 0.02f;
+                // Each body ends the step at its own position + velocity, not carried by a parent body.
+                var moves = SceneObjects().Where(g => g.activeInHierarchy).Select(g => g.GetComponent<Rigidbody2D>())
+                    .Where(body => body != null).Select(body => (body, to: body.position + body.velocity * 0.02f)).ToList();
+                foreach (var (body, to) in moves) body.position = to;
             }
 
             Time.deltaTime = dt * Time.timeScale;

@@ -1,6 +1,6 @@
 // Stand-in for Unity's object model: Object (fake null, deferred Destroy, Instantiate),
 // GameObject (hierarchy, tags, Find, components, SendMessage), Component, Behaviour,
-// MonoBehaviour (coroutines, Invoke), Transform and RectTransform.
+// MonoBehaviour (coroutines, InvokeRepeating), Transform and RectTransform.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -46,7 +46,6 @@ namespace UnityEngine
         public Transform transform { get; }
         public string tag { get; set; } = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool inScene)
         {
@@ -146,15 +145,13 @@ namespace UnityEngine
             set { if (go != null) go.name = value; else base.name = value; }
         }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public T GetComponentInChildren<T>() => go.GetComponentInChildren<T>();
-        public void SendMessage(string methodName, object value = null) => go.SendMessage(methodName, value);
     }
 
     public class Behaviour : Component
     {
         public bool enabled = true;
         [NonSerialized] internal bool awoken, started;
-        public bool isActiveAndEnabled => enabled && go != null && go.activeInHierarchy;
+        internal bool isActiveAndEnabled => enabled && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -168,7 +165,6 @@ namespace UnityEngine
             return co;
         }
         public void StopAllCoroutines() => Engine.routines.RemoveAll(r => r.owner == this);
-        public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, -1);
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, at = Time.time + time, repeat = repeatRate });
     }
@@ -176,7 +172,7 @@ namespace UnityEngine
     public class Transform : Component
     {
         public Vector3 localPosition;
-        public Quaternion localRotation = Quaternion.identity;
+        internal Quaternion localRotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
         [NonSerialized] Transform parent_;
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();

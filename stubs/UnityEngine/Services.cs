@@ -117,6 +117,8 @@ namespace UnityEngine
         {
             if (registered.TryGetValue(path, out var asset))
                 return type.IsInstanceOfType(asset) ? asset : null;
+            // The scripts load sounds untyped and cast them: the Audio folder holds clips.
+            if (type == typeof(Object) && path.StartsWith("Audio/")) type = typeof(AudioClip);
             string key = type.Name + ":" + path;
             if (cache.TryGetValue(key, out var found)) return found;
             foreach (var ext in new[] { ".json", ".txt" })
@@ -125,7 +127,7 @@ namespace UnityEngine
                 if (File.Exists(file) && type.IsAssignableFrom(typeof(TextAsset)))
                     return cache[key] = new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
             }
-            // Missing art asked for by type is a blank placeholder named after the path.
+            // Missing art is a blank placeholder named after the path.
             if (type == typeof(Sprite) || type == typeof(Texture) || type == typeof(AudioClip))
             {
                 var blank = (Object)Activator.CreateInstance(type);
@@ -192,7 +194,6 @@ namespace UnityEngine
             Resources.registered[path] = go;
             return go;
         }
-        public static void Register(string path, Object asset) => Resources.registered[path] = asset;
         // Trigger messages go to both sides of a contact, as the physics engine sends them: only
         // between active objects whose colliders are enabled.
         public static bool Touch(GameObject a, GameObject b, string message = "OnTriggerEnter2D")

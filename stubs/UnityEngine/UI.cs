@@ -50,7 +50,7 @@ namespace UnityEngine.EventSystems
         GameObject selected;
         public GameObject currentSelectedGameObject => selected == null ? null : selected;
 
-        public void SetSelectedGameObject(GameObject go)
+        internal void SetSelectedGameObject(GameObject go)
         {
             if (go == currentSelectedGameObject) return;
             GameObject old = currentSelectedGameObject;

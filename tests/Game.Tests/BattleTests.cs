@@ -467,7 +467,6 @@ public class BattleTests
     public void B15_StageWithoutBossClearsToTheResults()
     {
         var b = BattleScene.Open("1001");
-        Host.Register("Audio/tongguan", new AudioClip { name = "tongguan" });
         b.Play();
         Scene.Frames(2.1f);
         Scene.Press(KeyCode.Return);

@@ -181,7 +181,6 @@ public class BossTests
     public void X5_BossDeathDropsTalksAndClears()
     {
         var b = BattleScene.BossFight();
-        Host.Register("Audio/bosssiwang", new AudioClip { name = "bosssiwang" });
         var boss = b.BossObj;
         int score = int.Parse(b.game.scoreText.text);
         b.Boss.hp = 10;

@@ -17,8 +17,6 @@ public class FrontEndTests
     public void F2_StartScreenFocusStartAndQuit()
     {
         Scene.New();
-        var clip = new AudioClip { name = "kaishiyouxi" };
-        Host.Register("Audio/kaishiyouxi", clip);
         foreach (var pos in new[] { "LeftPos", "RightPos", "CenterPos" }) Scene.Obj("Canvas/Bg/" + pos);
         var music = Scene.Add<AudioSource>("IGamePay");
         Scene.Obj("IGamePay").AddComponent<IGamePay>();
@@ -52,7 +50,7 @@ public class FrontEndTests
         Assert.Null(screen.lightAudio.clip);
         Assert.True(music.isPlaying);
         Scene.Press(KeyCode.Return);
-        Assert.Same(clip, screen.lightAudio.clip);
+        Assert.Equal("kaishiyouxi", screen.lightAudio.clip.name);
         Assert.True(screen.lightAudio.isPlaying);
         Assert.False(music.isPlaying);
         Assert.False(music.enabled);
@@ -107,7 +105,6 @@ public class FrontEndTests
     public void F3_LoadingScreenCountsToFullThenLoadsTheScene()
     {
         Scene.New();
-        Host.Register("Audio/chuji2", new AudioClip { name = "chuji2" });
         PlayerPrefs.SetString("fightplane", "100205");
         StartInterface.isStartGame = false;
         var login = LoadingScreen();
