@@ -1536,10 +1536,10 @@ public class ButtonSelect :MonoBehaviour {
 		iTween.ScaleTo(secondaryConfirmationBg,new Vector3(0,0,0),0.5f);
 		isGetGiftBag = true;
 		CenterPosBg();
-		// Cancelling the confirmation on the level screen also leaves through the transition scene
-		// rather than staying on the menu.
+		// Cancelling the confirmation on the level screen leaves as the fight-plane prompt's cancel
+		// does: an unowned fight plane goes back to plane 1, then the transition scene.
 		if(levelSelectBg.transform.position == centerPos.position){
-			Application.LoadLevel ("Excess");
+			OnFightCancelButton ();
 		}
 	}
 	
@@ -1562,6 +1562,7 @@ public class ButtonSelect :MonoBehaviour {
 			isArrive = false;
 			giftBagTimer = 0f;
 			isPress = false;
+			CenterPosBg ();
 		}
 		
 		else if(bg.transform.position == centerPos.transform.position  && giftBagBg.transform.localScale == new Vector3(0,0,0) && giftBuyBg.transform.localScale == new Vector3(0,0,0)){

@@ -667,7 +667,7 @@ public class InterludeContorller : MonoBehaviour
             buttonArray[0].interactable = true;
             buttonArray[1].interactable = true;
             buttonArray[0].Select();
-            
+            index = 0;
         }
     }
 

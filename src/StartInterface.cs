@@ -116,8 +116,8 @@ public class StartInterface : MonoBehaviour
                         audio.clip = (AudioClip)Resources.Load("Audio/xuankuang");
                         audio.Play();
                         exitButton.Select();
+                        index = 1;
                     }
-                    index = 1;
                     break;
                 case 330:
                     OnStratGameButton();

@@ -59,7 +59,6 @@ public class BattleTests
         Assert.Equal(Vector3.zero, prompt.localScale);
         Assert.Equal(0, Host.SceneLoads);
         Host.Key(KeyCode.Escape, EventType.KeyUp);
-        Host.Key(KeyCode.LeftArrow, EventType.KeyUp);
         Host.Key(KeyCode.Return, EventType.KeyUp);
         Scene.Frames(0);
         Assert.Equal("Excess", Application.loadedLevelName);

@@ -13,12 +13,11 @@ public class FrontEndTests
         return button;
     }
 
-    [Fact]
-    public void F2_StartScreenFocusStartAndQuit()
+    static StartInterface StartScreen(out AudioSource music)
     {
         Scene.New();
         foreach (var pos in new[] { "LeftPos", "RightPos", "CenterPos" }) Scene.Obj("Canvas/Bg/" + pos);
-        var music = Scene.Add<AudioSource>("IGamePay");
+        music = Scene.Add<AudioSource>("IGamePay");
         Scene.Obj("IGamePay").AddComponent<IGamePay>();
         music.Play();
         var screen = Scene.Add<StartInterface>("StartInterface");
@@ -30,7 +29,13 @@ public class FrontEndTests
         screen.pink = Scene.Obj("Pink");
         screen.green = Scene.Obj("Green");
         screen.yellow = Scene.Obj("Yellow");
+        return screen;
+    }
 
+    [Fact]
+    public void F2_StartScreenFocusStartAndQuit()
+    {
+        var screen = StartScreen(out var music);
         Scene.Frames(0.5f);
         Scene.Press(KeyCode.Return);
         Scene.Frames(0.6f);
@@ -43,9 +48,6 @@ public class FrontEndTests
         Scene.Press(KeyCode.UpArrow);
         Assert.Equal(screen.startGame.gameObject, Scene.Selected);
         Assert.Equal("StartButton", PlayerPrefs.GetString("name"));
-        Assert.False(Application.quitRequested);
-        Scene.Press(KeyCode.Escape);
-        Assert.True(Application.quitRequested);
 
         Assert.Null(screen.lightAudio.clip);
         Assert.True(music.isPlaying);
@@ -54,11 +56,21 @@ public class FrontEndTests
         Assert.True(screen.lightAudio.isPlaying);
         Assert.False(music.isPlaying);
         Assert.False(music.enabled);
+        // Down after the start moves neither the focus nor the choice.
+        Scene.Press(KeyCode.DownArrow);
+        Scene.Press(KeyCode.Return);
+        Assert.Equal(screen.startGame.gameObject, Scene.Selected);
+        Assert.False(Application.quitRequested);
         Scene.Frames(1.4f);
         Assert.Equal(0, Host.SceneLoads);
         Scene.Frames(0.15f);
         Assert.Equal(1, Host.SceneLoads);
         Assert.Equal(2, Application.loadedLevel);
+
+        StartScreen(out _);
+        Scene.Frames(0.5f);
+        Scene.Press(KeyCode.Escape);
+        Assert.True(Application.quitRequested);
     }
 
     [Fact]

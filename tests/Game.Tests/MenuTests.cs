@@ -376,6 +376,18 @@ public class MenuTests
         m.Key(KeyCode.Return, 0);
         Assert.Equal("100101", PlayerPrefs.GetString("fightplane"));
         Assert.Equal("Excess", Application.loadedLevelName);
+
+        // Cancelling the second confirmation also gives the unpaid plane back.
+        m = MenuScene.Open("fightplane", "100201");
+        m.Key(KeyCode.Return);
+        m.Key(KeyCode.Return);
+        m.Key(KeyCode.Return);
+        Assert.Equal("SecondaryConfirmationBuy", Scene.Selected.name);
+        m.Key(KeyCode.RightArrow, 0);
+        m.Key(KeyCode.Return, 0);
+        Assert.Equal("100101", PlayerPrefs.GetString("fightplane"));
+        Assert.Equal("0", PlayerPrefs.GetString("plane2"));
+        Assert.Equal("Excess", Application.loadedLevelName);
     }
 
     [Fact]
@@ -404,6 +416,15 @@ public class MenuTests
         m.Key(KeyCode.Return, 0);
         Assert.Equal(Vector3.zero, m.menu.giftBagBg.transform.localScale);
         Assert.Equal("ShotsButton", Scene.Selected.name);
+        Assert.Empty(AndroidJavaObject.Calls);
+
+        // Back closes the pack and gives the focus back too.
+        m = MenuScene.Open();
+        Scene.Frames(12.8f);
+        m.Key(KeyCode.Escape, 0);
+        Assert.Equal(Vector3.zero, m.menu.giftBagBg.transform.localScale);
+        Assert.Equal("ShotsButton", Scene.Selected.name);
+        m.Key(KeyCode.Return, 0);
         Assert.Empty(AndroidJavaObject.Calls);
     }
 }
