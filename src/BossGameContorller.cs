@@ -302,6 +302,9 @@ public class BossGameContorller : MonoBehaviour {
 		}
 	void OnTriggerStay2D(Collider2D other)
 	{
+		if (other.tag == "PlayerLaser") {
+			BossDamage(other.GetComponent<PlayerLaser>().damage);
+		}
 		}
 
 	void BossMove(){

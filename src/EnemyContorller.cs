@@ -245,6 +245,9 @@ public class EnemyContorller : MonoBehaviour {
 
 
 		if (isInjured == true) {
+			if (other.tag == "PlayerLaser") {
+				hp -= other.GetComponent<PlayerLaser>().damage;
+			}
 		}
 	}
 	

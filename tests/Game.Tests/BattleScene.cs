@@ -53,10 +53,12 @@ class BattleScene
                 {
                     var bullet = Body(Scene.Child(root, "Bullet" + i), tag);
                     bullet.AddComponent<Move>();
+                    // Plane 1's first fire-up pattern homes: its bullets carry TrackMove.
+                    if (path == "PlayerBullet/" && pattern == 1004) bullet.AddComponent<TrackMove>();
                     bullet.transform.localPosition = new Vector3(0, i == 1 ? 0.3f : -0.3f, 0);
                 }
             }
-        for (int n = 1; n <= 9; n++)
+        for (int n = 1; n <= 17; n++)
         {
             var enemy = Body(Host.Prefab("Enemy1/" + n), "Enemy");
             enemy.AddComponent<BoxCollider2D>();
@@ -69,6 +71,13 @@ class BattleScene
             var move = enemy.AddComponent<EnemyMove>();
             move.snakeSpeed = 3;
             move.accelerateMovePosX = 4;
+            // The marks of the flight patterns luoji 5, 7 and 8 (enemies 2010-2012).
+            move.endlongMovePosX = 6;
+            move.endlongMovePosYRange = 1.5f;
+            move.firstPosX = 5;
+            move.secondPosY = -2;
+            move.centerPos = new Vector3(3, 1, 0);
+            move.radius = 2.5f;
             enemy.AddComponent<BulletsFire>().enabled = false;
         }
         for (int item = 1001; item <= 1004; item++)
@@ -136,7 +145,10 @@ class BattleScene
         }
         foreach (var laser in new[] { "BossLaser", "TaperLaser" })
         {
-            var beam = Scene.Child(Host.Prefab("BossSkill/" + laser), "Beam");
+            var holder = Host.Prefab("BossSkill/" + laser);
+            holder.AddComponent<AudioSource>();
+            var beam = Scene.Child(holder, "Beam");
+            holder.AddComponent<LaserManager>().laserArray = new[] { beam };
             beam.tag = "Laser";
             beam.AddComponent<BoxCollider2D>();
             beam.AddComponent<BossLaser>();
@@ -155,8 +167,10 @@ class BattleScene
             Frames(part, 2).enabled = false;
             return part;
         }).ToArray();
-        var beamHolder = Scene.Child(Host.Prefab("PlayerBullet/3004"), "Holder");
-        var playerBeam = Scene.Child(beamHolder, "Bullet1");
+        // One beam at a time: the root goes after skill 304's cd, when the next one is fired.
+        var beamRoot = Host.Prefab("PlayerBullet/3004");
+        beamRoot.AddComponent<BulletController>().deleteTime = 0.3f;
+        var playerBeam = Scene.Child(beamRoot, "Bullet1");
         playerBeam.tag = "Bullet";
         playerBeam.AddComponent<BoxCollider2D>();
         playerBeam.AddComponent<PlayerLaser>();

@@ -214,6 +214,66 @@ public class BattleTests
         Assert.Equal(5, bullet.speed);
     }
 
+    // Level 5007's plan sends one enemy of each flight pattern, luoji 1..15; prefab Enemy1/<n>
+    // is named in each check's comment.
+    [Fact]
+    public void B7_EveryFlightPatternCrossesThePlayAreaOnItsCourse()
+    {
+        var b = BattleScene.Open("5007");
+        b.Play();
+        var paths = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Vector3>>();
+        for (int i = 0; i < 60 * 28; i++)
+        {
+            Scene.Frames(0);
+            foreach (var e in b.Enemies)
+            {
+                if (!paths.ContainsKey(e.name)) paths[e.name] = new System.Collections.Generic.List<Vector3>();
+                paths[e.name].Add(e.transform.position);
+            }
+        }
+        System.Collections.Generic.List<Vector3> Path(int n) => paths[n + "(Clone)"];
+        void Near(int n, float x, float y) => Assert.Contains(Path(n), p => Vector3.Distance(p, new Vector3(x, y)) < 0.2f);
+        void Orbit(int n, float x, float y, System.Func<Vector3, bool> from)
+        {
+            var d = Path(n).Where(from).Select(p => Vector3.Distance(p, new Vector3(x, y))).ToArray();
+            Assert.True(d.Length > 30 && d.Max() - d.Min() < 0.01f);
+        }
+        Assert.Equal(15, paths.Count);
+        Assert.All(paths.Values, p => Assert.Contains(p, q => q.x >= -9.2f && q.x <= 8 && System.Math.Abs(q.y) <= 4.5f));
+        Assert.All(Path(1), p => Assert.Equal(2, p.y));                                  // 1: straight left
+        Assert.All(Path(2).Skip(1), p => Assert.Equal(Mathf.Sin(p.x) * 3, p.y, 3));      // 2: wave
+        Near(5, 8, 1.5f);                                                                 // 3: to x 8, then round (0, 11.5)
+        Near(5, 0, 11.5f - Vector3.Distance(new Vector3(8, 1.5f), new Vector3(0, 11.5f)));
+        Near(3, 8, 0);                                                                    // 4: toward the plane at y 0
+        Near(10, 6, 1.5f);                                                                // 5: to x 6, up and down 1.5
+        Near(10, 6, -1.5f);
+        Near(4, 4, -1);                                                                   // 6: to x 4, then a dash
+        Assert.True(Path(4).Zip(Path(4).Skip(1), (p, q) => p.x - q.x).Max() > 6.9f / 60);
+        Near(11, 5, 2);                                                                   // 7: to x 5, to (0, -2), away
+        Near(11, 0, -2);
+        Near(11, -20, -2);
+        Near(12, 5.5f, 1);                                                                // 8: round (3, 1)
+        Near(12, 3, 3.5f);
+        Near(12, 0.5f, 1);
+        Assert.All(Path(8), p => Assert.Equal(6, p.x));                                  // 9: down through the screen
+        Near(8, 6, -4.5f);
+        Assert.All(Path(13).Skip(1), p => Assert.Equal(Mathf.Sin(p.x) * 0.5f, p.y, 3));  // 10: flat wave
+        Near(6, 10, 0);                                                                   // 11: up and down at x 10, away
+        Near(6, 10, 2);
+        Near(6, 0, 0);
+        Orbit(14, 15, 45, p => p.x < 7.9f);                                               // 12: up arc
+        Orbit(15, 15, -45, p => p.x < 7.9f);                                              // 13: down arc
+        Near(16, 6, 5);                                                                   // 14: up, then arc down-left
+        Orbit(16, -15, 70, p => p.x < 5.9f);
+        Near(17, 4, -5);                                                                  // 15: down, then arc up-left
+        Orbit(17, -15, -75, p => p.x < 3.9f);
+
+        // Enemy 2008 flies inside x <= 9, so bullets hurt it.
+        var vertical = Assert.Single(BattleScene.Named("8(Clone)")).GetComponent<EnemyContorller>();
+        Assert.True(Host.Touch(vertical.gameObject, BattleScene.Shot()));
+        Assert.Equal(100 - 12, vertical.hp);
+    }
+
     [Fact]
     public void B8_PlayerBulletsHitKillScoreAndDrop()
     {
@@ -307,7 +367,12 @@ public class BattleTests
         Assert.Equal(1004, fire.dandaoID);
         Scene.Frames(0.1f);
         Assert.Equal(104, plane.jinengID);
-        Scene.Frames(7.5f);
+        // Fire-up pattern 1004 homes: its bullets turn up toward the enemies flying at y = 2.
+        Scene.Frames(0.3f);
+        var homing = GameObject.FindGameObjectsWithTag("Bullet").Where(g => g.GetComponent<TrackMove>() != null).ToArray();
+        Assert.NotEmpty(homing);
+        Assert.All(homing, h => Assert.True(h.transform.up.y > 0.1f && h.transform.position.y > b.Player.transform.position.y));
+        Scene.Frames(7.2f);
         Assert.Equal(1004, fire.dandaoID);
         Scene.Frames(0.5f);
         Assert.Equal(1001, fire.dandaoID);

@@ -94,17 +94,26 @@ public class BossTests
 
         boss.SendMessage("Attack4");
         Scene.Frames(0.05f);
-        Assert.Equal(new[] { "(5.00, 3.00, 0.00)", "(5.00, -3.00, 0.00)", "(-3.00, 4.00, 0.00)", "(0.00, -4.00, 0.00)" },
+        Assert.Equal(new[] { "(-4.00, 2.00, 0.00)", "(2.00, -2.00, 0.00)", "(-5.00, 1.00, 0.00)", "(-2.00, -3.00, 0.00)" },
             BattleScene.Untagged("Warning(Clone)").Select(w => w.transform.position.ToString()));
-        Assert.Equal(new[] { "(5.00, 3.00, 0.00)", "(5.00, -3.00, 0.00)", "(0.00, 4.00, 0.00)", "(0.00, -4.00, 0.00)" },
+        Assert.Equal(new[] { "(-4.00, 2.00, 0.00)", "(2.00, -2.00, 0.00)", "(0.00, 1.00, 0.00)", "(0.00, -3.00, 0.00)" },
             BattleScene.Untagged("Line(Clone)").Select(w => w.transform.position.ToString()));
         Assert.Empty(BattleScene.Untagged("3036(Clone)"));
         Scene.Frames(2);
         var missiles = BattleScene.Untagged("3036(Clone)");
-        Assert.Equal(new[] { "(12.00, 3.00, 0.00)", "(-12.00, -3.00, 0.00)", "(-3.00, -6.00, 0.00)", "(0.00, 6.00, 0.00)" },
+        Assert.Equal(new[] { "(-4.00, 6.00, 0.00)", "(2.00, -6.00, 0.00)", "(11.00, 1.00, 0.00)", "(-11.00, -3.00, 0.00)" },
             missiles.Select(m => (m.transform.position).ToString()));
-        Assert.Equal(Quaternion.Euler(0, 0, 180), missiles[0].transform.rotation);
         Assert.Equal(40, missiles[0].GetComponentInChildren<SkillBulletMove>().damage);
+        // Each missile flies from off screen through its mark: down, up, left, right.
+        Scene.Frames(2.5f);
+        var marks = new[] { new Vector3(-4, 2), new Vector3(2, -2), new Vector3(-5, 1), new Vector3(-2, -3) };
+        var headings = new[] { Vector3.down, Vector3.up, Vector3.left, Vector3.right };
+        for (int i = 0; i < 4; i++)
+        {
+            Vector3 head = missiles[i].transform.GetChild(0).position;
+            Assert.True(Vector3.Distance(head, marks[i]) > 1);
+            Assert.True(Vector3.Angle(head - marks[i], headings[i]) < 0.1f);
+        }
     }
 
     [Fact]
@@ -182,10 +191,15 @@ public class BossTests
     {
         var b = BattleScene.BossFight();
         var boss = b.BossObj;
+        boss.SendMessage("Attack2");
+        Scene.Frames(1.2f);
+        var holders = BattleScene.Lasers.Select(l => l.transform.parent.GetComponent<AudioSource>()).ToArray();
+        Assert.NotEmpty(holders);
         int score = int.Parse(b.game.scoreText.text);
         b.Boss.hp = 10;
         Host.Touch(boss, BattleScene.Shot());
         Scene.Frames(0.5f);
+        Assert.All(holders, h => Assert.False(h.enabled));
         Assert.False(b.Boss.isAttack);
         Assert.False(boss.GetComponent<BossSkill>().enabled);
         Assert.Equal("isDeath", Assert.Single(boss.GetComponent<Animator>().Triggers));
@@ -204,6 +218,7 @@ public class BossTests
         Assert.Equal(0, Time.timeScale);
         Scene.Frames(0.2f);
         Assert.Null(b.BossObj);
+        Assert.All(holders, h => Assert.True(h == null));
         Assert.Equal("我还会回来的……", b.intro.enemyTalk.text);
         Assert.True(b.intro.enemyTalkBg.activeInHierarchy);
         Assert.Equal((score + 5000).ToString(), b.game.scoreText.text);
@@ -230,11 +245,8 @@ public class BossTests
         var b = BattleScene.Open("1001", "fightplane", "100301", "plane3", "100301");
         b.Play();
         Scene.Frames(2.2f);
-        b.game.DropObjectManage(b.Player.transform.position, Quaternion.identity, 1002, 1);
-        Scene.Frames(0);
-        Host.Touch(b.game.drop[0], b.Player);
-        Scene.Frames(0.4f);
-        var beam = GameObject.FindGameObjectsWithTag("PlayerLaser")[0].transform;
+        Upgrade(b);
+        var beam = Beam();
         Assert.Equal(b.Player.transform, beam.parent.parent);
         Assert.Equal("304", beam.name);
         float sx = b.Player.transform.GetChild(0).position.x;
@@ -245,18 +257,49 @@ public class BossTests
         Host.Key(KeyCode.UpArrow, EventType.KeyUp);
         Scene.Frames(0);
         Assert.True(b.Player.transform.position.y > 1);
-        Assert.Equal(b.Player.transform.position.y, beam.position.y, 3);
+        Assert.Equal(b.Player.transform.position.y, Beam().position.y, 3);
 
+        // The beam stops at the enemy it touches and takes 5 hp on each contact step.
+        Scene.Frames(0.05f);
+        beam = Beam();
         var enemy = b.Enemies.First(e => e.transform.position.x < 9);
+        var foe = enemy.GetComponent<EnemyContorller>();
         Assert.True(Host.Touch(beam.gameObject, enemy));
         Scene.Frames(0);
         float ex = enemy.transform.position.x;
         Assert.Equal((sx + ex) / 2, beam.position.x, 1);
         Assert.Equal((ex - sx) / 2.5f, beam.localScale.y, 1);
-        Scene.Press(KeyCode.Return);
-        Scene.Frames(0.1f);
+        Assert.Equal(30, foe.hp);
+        for (int i = 1; i <= 6; i++)
+        {
+            Host.Touch(beam.gameObject, enemy, "OnTriggerStay2D");
+            Assert.Equal(30 - 5 * i, foe.hp);
+        }
+        Scene.Frames(0.05f);
         Assert.False(enemy.activeSelf);
         Assert.Equal((sx + 11) / 2, beam.position.x, 3);
         Assert.Equal((11 - sx) / 2.5f, beam.localScale.y, 3);
+        // One beam at a time, and none outlives the 8 s upgrade.
+        Scene.Frames(7);
+        Beam();
+        Scene.Frames(1);
+        Assert.Empty(GameObject.FindGameObjectsWithTag("PlayerLaser"));
+
+        b = BattleScene.BossFight("1005", "fightplane", "100301", "plane3", "100301");
+        Upgrade(b);
+        float hp = b.Boss.hp;
+        Assert.True(Host.Touch(Beam().gameObject, b.BossObj));
+        Host.Touch(Beam().gameObject, b.BossObj, "OnTriggerStay2D");
+        Host.Touch(Beam().gameObject, b.BossObj, "OnTriggerStay2D");
+        Assert.Equal(hp - 10, b.Boss.hp);
     }
+
+    static void Upgrade(BattleScene b)
+    {
+        b.game.DropObjectManage(b.Player.transform.position, Quaternion.identity, 1002, 1);
+        Scene.Frames(0);
+        Host.Touch(b.game.drop.Last(), b.Player);
+        Scene.Frames(0.4f);
+    }
+    static Transform Beam() => Assert.Single(GameObject.FindGameObjectsWithTag("PlayerLaser")).transform;
 }
