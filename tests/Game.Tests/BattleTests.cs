@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -221,17 +222,17 @@ public class BattleTests
     {
         var b = BattleScene.Open("5007");
         b.Play();
-        var paths = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<Vector3>>();
+        var paths = new Dictionary<string, List<Vector3>>();
         for (int i = 0; i < 60 * 28; i++)
         {
             Scene.Frames(0);
             foreach (var e in b.Enemies)
             {
-                if (!paths.ContainsKey(e.name)) paths[e.name] = new System.Collections.Generic.List<Vector3>();
+                if (!paths.ContainsKey(e.name)) paths[e.name] = new List<Vector3>();
                 paths[e.name].Add(e.transform.position);
             }
         }
-        System.Collections.Generic.List<Vector3> Path(int n) => paths[n + "(Clone)"];
+        List<Vector3> Path(int n) => paths[n + "(Clone)"];
         void Near(int n, float x, float y) => Assert.Contains(Path(n), p => Vector3.Distance(p, new Vector3(x, y)) < 0.2f);
         void Orbit(int n, float x, float y, System.Func<Vector3, bool> from)
         {

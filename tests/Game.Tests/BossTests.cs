@@ -103,6 +103,7 @@ public class BossTests
         var missiles = BattleScene.Untagged("3036(Clone)");
         Assert.Equal(new[] { "(-4.00, 6.00, 0.00)", "(2.00, -6.00, 0.00)", "(11.00, 1.00, 0.00)", "(-11.00, -3.00, 0.00)" },
             missiles.Select(m => (m.transform.position).ToString()));
+        Assert.Equal(Quaternion.Euler(0, 0, 180), missiles[0].transform.rotation);
         Assert.Equal(40, missiles[0].GetComponentInChildren<SkillBulletMove>().damage);
         // Each missile flies from off screen through its mark: down, up, left, right.
         Scene.Frames(2.5f);
