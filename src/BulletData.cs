@@ -5,7 +5,7 @@ using UnityEngine;
 /// <summary>
 /// Bullet table from JSON, keyed by zidanID.
 /// </summary>
-public class BulletData : MonoBehaviour{
+public class BulletData {
 
     public Dictionary<int, BulletInfo> dic = new Dictionary<int, BulletInfo>();
 

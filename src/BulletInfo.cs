@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// One row of the bullet table; sudu is speed and shanghai is damage, as SkillBulletMove uses them.
 /// </summary>
-public class BulletInfo : MonoBehaviour {
+public class BulletInfo {
 
     public int zidanID;
     public int moxingID;

@@ -472,10 +472,11 @@ public class ButtonSelect :MonoBehaviour {
 
 		if(isSelect){
 			// isSelect is set only on a return from a level; focus then goes to the furthest
-			// unlocked level on the first Update, after the scene's own selection in Start.
-			index = int.Parse(count);
+			// unlocked level on the first Update, after the scene's own selection in Start, and to
+			// the last button once count runs past it.
+			index = Mathf.Min(int.Parse(count), levelButtonArray.Length - 1);
 
-			levelButtonArray[int.Parse (count)].GetComponent<Button>().Select();
+			levelButtonArray[index].GetComponent<Button>().Select();
 			arrow2.GetComponent<Image>().enabled = true;
 			arrow.transform.position = new Vector2(arrow.transform.position.x,arrow.transform.position.y);
 			
@@ -1158,9 +1159,8 @@ public class ButtonSelect :MonoBehaviour {
 		levelSelectBack.interactable = false;
 	}
 	public void OnLevelSeclctBgButtonStart(){
-		// The loop runs over 0..count, so count must not exceed the last level index or the array
-		// index goes out of range.
-		for(int i = 0;i <= int.Parse (count);i++){
+		// The loop runs over 0..count, stopping at the last level button.
+		for(int i = 0;i <= int.Parse (count) && i < levelButtonArray.Length;i++){
 			levelButtonArray[i].GetComponent<Button>().interactable = true;
 		}
 		
@@ -1681,7 +1681,7 @@ public class ButtonSelect :MonoBehaviour {
 			levelButtonArray[0].GetComponent<Button>().interactable = true;
 			levelButtonArray[0].transform.GetChild(0).gameObject.GetComponent<Text>().enabled = true;
 		}else
-			for(int i = 0;i <= int.Parse (count);i++){
+			for(int i = 0;i <= int.Parse (count) && i < levelButtonArray.Length;i++){
 			levelButtonArray[i].GetComponent<Button>().interactable = true;
 			levelButtonArray[i].transform.GetChild(0).gameObject.GetComponent<Text>().enabled = true;
 			
@@ -1699,8 +1699,8 @@ public class ButtonSelect :MonoBehaviour {
 		}
 		
 		levelSelectBack.interactable = true;
-		index = int.Parse (count);
-		levelButtonArray[int.Parse (count)].GetComponent<Button>().Select();
+		index = Mathf.Min(int.Parse (count), levelButtonArray.Length - 1);
+		levelButtonArray[index].GetComponent<Button>().Select();
 		isReturnModel = true;
 	}
 	public void OnPlaneButtonClick(){//飞机界面
@@ -2078,12 +2078,12 @@ public class ButtonSelect :MonoBehaviour {
 				}
 			}else if(levelSelectBg.GetComponent<RectTransform>().position == centerPos.GetComponent<RectTransform>().position && promptBuy.transform.localScale == new Vector3(0f,0f,0f) && levelSelectBuyBomb.transform.localScale == new Vector3(0f,0f,0f)){
 				// num caps focus at the last unlocked level so left/right wrap only among unlocked
-				// levels; count is clamped to the array length.
+				// levels; count is clamped to the last button.
 				int num;
-				if(int.Parse (count) <= levelButtonArray.Length){
+				if(int.Parse (count) < levelButtonArray.Length){
 					num = int.Parse (count);
 				}else{
-					num = levelButtonArray.Length;
+					num = levelButtonArray.Length - 1;
 				}
 				if(num == 0){
 					levelButtonArray[num].GetComponent<Button>().Select();
@@ -2198,10 +2198,10 @@ public class ButtonSelect :MonoBehaviour {
 				}
 			}else if(levelSelectBg.GetComponent<RectTransform>().position == centerPos.GetComponent<RectTransform>().position && promptBuy.transform.localScale == new Vector3(0f,0f,0f) && levelSelectBuyBomb.transform.localScale == new Vector3(0f,0f,0f) && secondaryConfirmationBg.transform.localScale == new Vector3(0,0,0)){
 				int num;
-				if(int.Parse (count) <= levelButtonArray.Length){
+				if(int.Parse (count) < levelButtonArray.Length){
 					num = int.Parse (count);
 				}else{
-					num = levelButtonArray.Length;
+					num = levelButtonArray.Length - 1;
 				}
 				if(num == 0){
 					levelButtonArray[num].GetComponent<Button>().Select();

@@ -120,16 +120,16 @@ public class ClearController : MonoBehaviour {
 			isThired = false;
 		}
 				
-		// Reissued every frame, and the panels enter in a staggered order by time window: level at
-		// once, grade at 0.2–0.3s, info and plane at 0.4–0.5s.
+		// Reissued every frame, and the panels enter in a staggered order: level at once, grade
+		// from 0.2s, info and plane from 0.4s, so a long frame cannot skip a panel.
 		iTween.MoveTo (levelBg, levelBgPos.transform.position, 0.5f);
 		timeTimer+= Time.deltaTime;
-		if (timeTimer >= 0.2f && timeTimer <= 0.3f) {
+		if (timeTimer >= 0.2f) {
 
 			gradeInfoText.text = gradeText;
 			iTween.MoveTo (gradeBg, gradeBgPos.transform.position, 0.5f);
 		}
-		if (timeTimer >= 0.4f && timeTimer <= 0.5f) {
+		if (timeTimer >= 0.4f) {
 			
 			iTween.MoveTo (gradeInfoBg, gradeInfoPos.transform.position, 0.5f);
 			iTween.MoveTo(playerImage[playerIndex],playerImagePos.transform.position,0.5f);

@@ -2,7 +2,7 @@ using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
 
-public class DandohData : MonoBehaviour {
+public class DandohData {
 
 	public Dictionary<int,DandohInfo> dic = new Dictionary<int, DandohInfo>();
 
@@ -33,7 +33,7 @@ public class DandohData : MonoBehaviour {
 		return null;
 	}
 }
-public class DandohInfo : MonoBehaviour {
+public class DandohInfo {
 	public int  id;                                  //单个id
 	public string zuobiao;                           //弹道还是坐标，引用gameconfigure
 	public int fangxiang;                            //0：垂直情况。-1左发射，-2右发射，-3，上行方向，-4，下行方向   1+单个角度发射。

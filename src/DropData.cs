@@ -2,7 +2,7 @@ using UnityEngine;
 using LitJson;
 using System.Collections.Generic;
 
-public class DropData : MonoBehaviour {
+public class DropData {
 
 	public Dictionary<int,DropInfo> dic = new Dictionary<int, DropInfo>();
 	
@@ -33,7 +33,7 @@ public class DropData : MonoBehaviour {
 	}
 	
 }
-public class DropInfo : MonoBehaviour {
+public class DropInfo {
 	
 	public int diaoluoID;                          //掉落ID
 	public int wupinID1;                       //物品

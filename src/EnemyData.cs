@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 
-public class EnemyData : MonoBehaviour {
+public class EnemyData {
 
 	public Dictionary<int,EnemyInfo> dic = new Dictionary<int, EnemyInfo>();
 	

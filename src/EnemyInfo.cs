@@ -5,7 +5,7 @@ using LitJson;
 /// Holds one enemy row from the JSON table; fields keep the table's column names so each key in
 /// restInfo matches a field of the same spelling.
 /// </summary>
-public class EnemyInfo : MonoBehaviour {
+public class EnemyInfo {
     public int direnID;
     public int moxingID;
     public int hp;

@@ -30,10 +30,10 @@ public class LevelName : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        // This maps xuhao to a chapter of six. For example, xuhao 8 gives chapter 2, stage 2. Any
-        // multiple of 6 shows stage 0.
-        i = xuhao / 6 + 1;
-        j = xuhao % 6;
+        // This maps xuhao to a chapter of eight, as the level ids 1001-1008 are. For example, xuhao
+        // 11 gives chapter 2, stage 3, and xuhao 8 gives chapter 1, stage 8.
+        i = (xuhao - 1) / 8 + 1;
+        j = (xuhao - 1) % 8 + 1;
         collyText.text = i.ToString();
         levelText.text = j.ToString();
         timer += Time.deltaTime;

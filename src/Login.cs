@@ -70,6 +70,7 @@ public class Login : MonoBehaviour
 				SetLoadingPercentage (displayProgress);
 				yield return new WaitForEndOfFrame ();
 			}
+			yield return new WaitForEndOfFrame ();
 		}
 
 		toProgress = 100;

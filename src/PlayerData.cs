@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson; 
 
-public class PlayerData:MonoBehaviour
+public class PlayerData
 {
 	public Dictionary<int, PlayerInfo> dic = new Dictionary<int, PlayerInfo> ();
 

@@ -4,7 +4,7 @@ using UnityEngine;
 /// One row of player stats from the JSON table. Every field is required; a missing key or a
 /// non-numeric value throws.
 /// </summary>
-public class PlayerInfo : MonoBehaviour
+public class PlayerInfo
 {
 	public int zhujiaoID;
 	public int xiayijiID;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LitJson;
 
 //该脚本处理技能信息
-public class SkillData : MonoBehaviour
+public class SkillData
 {
     //容器
    public Dictionary<int, SkillInfo> dic = new Dictionary<int, SkillInfo>();

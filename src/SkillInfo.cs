@@ -2,7 +2,7 @@ using UnityEngine;
 using LitJson;
 
 //读取技能信息
-public class SkillInfo : MonoBehaviour
+public class SkillInfo
 {
 
     //技能信息

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using LitJson;
 
 //该脚本处理对话信息
-public class TalkData : MonoBehaviour
+public class TalkData
 {
     //容器
     public Dictionary<int, TalkInfo> dic = new Dictionary<int, TalkInfo>();

@@ -95,7 +95,11 @@ public class ClearTests
 
         Host.Reset();
         clear = Results("1002", 300, newProcess: false);
+        // A long frame over the 0.4 s mark still brings the panels in.
+        Scene.Frames(0.38f);
+        Host.Step(0.15f);
         Scene.Frames(4);
+        Assert.Equal("PassButton", Scene.Selected.name);
         Assert.Equal("300", clear.passScoreText.text);
         Assert.True(clear.starPos[1].activeSelf);
         Assert.False(clear.starPos[2].activeSelf || clear.crown.activeSelf);

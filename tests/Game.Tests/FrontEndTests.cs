@@ -167,12 +167,15 @@ public class FrontEndTests
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal("", PlayerPrefs.GetString("name"));
 
-        File.WriteAllText(Path.Combine(Application.persistentDataPath, "level.txt"), "2003\n");
-        title = Scene.Add<LevelName>("LevelName");
-        title.collyText = Scene.Add<Text>("Canvas/Chapter");
-        title.levelText = Scene.Add<Text>("Canvas/Stage");
-        Scene.Frames(0);
-        Assert.Equal("2", title.collyText.text);
-        Assert.Equal("5", title.levelText.text);
+        // Chapters of eight, as the level ids: 2003 is 2-3, and the sixth stage 1006 is 1-6.
+        foreach (var (level, chapter, stage) in new[] { ("2003", "2", "3"), ("1006", "1", "6") })
+        {
+            File.WriteAllText(Path.Combine(Application.persistentDataPath, "level.txt"), level + "\n");
+            title = Scene.Add<LevelName>("LevelName");
+            title.collyText = Scene.Add<Text>("Canvas/Chapter");
+            title.levelText = Scene.Add<Text>("Canvas/Stage");
+            Scene.Frames(0);
+            Assert.Equal((chapter, stage), (title.collyText.text, title.levelText.text));
+        }
     }
 }
