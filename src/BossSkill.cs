@@ -524,7 +524,7 @@ public class BossSkill : MonoBehaviour
             //获取射线终点的位置
             Vector3 ToP = shotSpawn[pao].transform.position;
             //通过两个确定一条射线
-            Vector3 normal = Vector3.Cross(FromP, ToP);
+            Vector3 normal = new Vector3(0, 0, Mathf.Atan2(ToP.y - FromP.y, ToP.x - FromP.x) * Mathf.Rad2Deg);
             //将向量转换为四元数 
             Quaternion q3 = Quaternion.Euler(normal);
             if (skillcount <= Time.fixedDeltaTime && skillcount >= 0)
@@ -684,7 +684,7 @@ public class BossSkill : MonoBehaviour
             //获取射线终点的位置
             Vector3 ToP = shotSpawn[pao].position;
             //通过两个确定一条射线
-            Vector3 normal = Vector3.Cross(FromP, ToP);
+            Vector3 normal = new Vector3(0, 0, Mathf.Atan2(ToP.y - FromP.y, ToP.x - FromP.x) * Mathf.Rad2Deg);
             //将向量转换为四元数 
             Quaternion q2 = Quaternion.Euler(normal);
             if (skillcount <= Time.fixedDeltaTime && skillcount >= 0)
@@ -1207,13 +1207,13 @@ public class BossSkill : MonoBehaviour
             //获取射线终点的位置
             Vector3 ToP = shotSpawn[pao].position + new Vector3(0, 1, 0);
             //通过两个确定一条射线
-            Vector3 normal = Vector3.Cross(FromP, ToP);
+            Vector3 normal = new Vector3(0, 0, Mathf.Atan2(ToP.y - FromP.y, ToP.x - FromP.x) * Mathf.Rad2Deg);
             //将向量转换为四元数 
             Quaternion q2 = Quaternion.Euler(normal);
             //获取射线终点的位置
             Vector3 ToP2 = shotSpawn[pao].position + new Vector3(0, -1, 0);
             //通过两个确定一条射线
-            Vector3 normal2 = Vector3.Cross(FromP, ToP2);
+            Vector3 normal2 = new Vector3(0, 0, Mathf.Atan2(ToP2.y - FromP.y, ToP2.x - FromP.x) * Mathf.Rad2Deg);
             //将向量转换为四元数 
             Quaternion q3 = Quaternion.Euler(normal2);
 
@@ -1302,11 +1302,10 @@ public class BossSkill : MonoBehaviour
     {
         if (laserCount < 7)
         {
-            // The lower bound subtracts cd2 whatever slot i is running, so these timings depend on
-            // skill 2's cooldown. For example, with cd2 = 0, shot n fires in the step window at
-            // 0.3·(n−1) s. laserCount starts at 1 and alternates between +0.5 for odd counts and
-            // −0.5 for even ones, giving six shots before the reset back to 1.
-            if (skillcount <= Time.fixedDeltaTime + freeRote * (laserCount - 1) && skillcount - cd2 >= 0 + freeRote * (laserCount - 1))
+            // Shot n fires in the step window at 0.3·(n−1) s. laserCount starts at 1 and
+            // alternates between +0.5 for odd counts and −0.5 for even ones, giving six shots
+            // before the reset back to 1.
+            if (skillcount <= Time.fixedDeltaTime + freeRote * (laserCount - 1) && skillcount >= 0 + freeRote * (laserCount - 1))
             {
                 go = (GameObject)Resources.Load("BossSkill/" + dandao);
                 if (laserCount % 2 != 0)
@@ -1362,9 +1361,9 @@ public class BossSkill : MonoBehaviour
     {
         if (laserTimer <= 3)
         {
-            // Same timing rule as SkillFree32, including the cd2 offset: three shots, all at +0.5,
-            // with laserTimer running 1..3.
-            if (skillcount <= Time.fixedDeltaTime + freeRote * (laserTimer - 1) && skillcount - cd2 >= 0 + freeRote * (laserTimer - 1))
+            // Same timing rule as SkillFree32: three shots, all at +0.5, with laserTimer running
+            // 1..3.
+            if (skillcount <= Time.fixedDeltaTime + freeRote * (laserTimer - 1) && skillcount >= 0 + freeRote * (laserTimer - 1))
             {
                 go = (GameObject)Resources.Load("BossSkill/" + dandao);
                 Instantiate(go, shotSpawn[pao].position + new Vector3(0, 0.5f, 0), Quaternion.identity);

@@ -31,15 +31,15 @@ public class BoundaryDelete : MonoBehaviour {
         else if(other.tag=="EnemyBullet")
         {
             // Bullets with a DandohMove are pooled, so they are deactivated rather than destroyed.
-            if (other.gameObject.transform.parent.gameObject != null && other.GetComponent<DandohMove>() != null)
+            if (other.gameObject.transform.parent != null && other.GetComponent<DandohMove>() != null)
             {
                 other.gameObject.transform.gameObject.SetActive(false);
             }
-            else if (other.gameObject.transform.parent.gameObject != null && other.transform.parent.GetComponent<DandohMove>() == null)
+            else if (other.gameObject.transform.parent != null && other.transform.parent.GetComponent<DandohMove>() == null)
             {
                 Destroy(other.gameObject);
             }
-            else if(other.gameObject.transform.parent.gameObject == null)
+            else if(other.gameObject.transform.parent == null)
             {
                 Destroy(other.gameObject);
             }

@@ -511,9 +511,10 @@ public class BulletsFire : MonoBehaviour
                     bullet[i].gameObject.transform.GetChild(j).gameObject.GetComponent<BoxCollider2D>().enabled = true;
                     bullet[i].gameObject.transform.GetChild(j).gameObject.GetComponent<SpriteRenderer>().enabled = true;
                 }
-                // Reuse always places at the muzzle and keeps the old rotation; pos and rotation
-                // are only applied to new enemy instances.
-                bullet[i].transform.position = shotSpawn.transform.position;
+                // Reuse takes the pose a new instance gets: the muzzle pose for the player, pos and
+                // rotation for an enemy.
+                bullet[i].transform.position = tag == "Player" ? shotSpawn.position : pos;
+                bullet[i].transform.rotation = tag == "Player" ? shotSpawn.rotation * q1 : rotation;
                 bullet[i].SetActive(true);
                 return;
             }

@@ -231,7 +231,7 @@ public class EnemyContorller : MonoBehaviour {
 					GameObject obj = Instantiate(Resources.Load("Enemy1/shouji"), injuredPos.transform.position, transform.rotation) as GameObject;
 					obj.transform.parent = injuredPos.transform;				
 				}
-				PositionInfo._instance.attack.clip = Resources.Load ("EnemyAudio/jizhong", typeof(AudioClip)) as AudioClip;
+				attackAudio.clip = Resources.Load ("EnemyAudio/jizhong", typeof(AudioClip)) as AudioClip;
 				attackAudio.Play ();
 			}else if(other.tag == "Player"){
 				// Touching the player costs the enemy and the player 50 hp each.

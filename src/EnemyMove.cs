@@ -181,13 +181,13 @@ public class EnemyMove : MonoBehaviour
                 }
 
 
-                if (GameObject.FindGameObjectsWithTag("Player") != null)
+                if (GameObject.FindGameObjectWithTag("Player") != null)
                 {
 
-                    // Within 0.3 units the drop is collected here even without a trigger contact;
-                    // AddGrade runs after Destroy because Destroy only takes effect at end of
-                    // frame.
-                    if (Vector2.Distance(tran.position, player) <= 0.3f)
+                    // Within 0.3 units gold is collected here even without a trigger contact, at
+                    // normal time scale as the trigger collects it; AddGrade runs after Destroy
+                    // because Destroy only takes effect at end of frame.
+                    if (this.name == "1001(Clone)" && Time.timeScale == 1f && Vector2.Distance(tran.position, player) <= 0.3f)
                     {
                         audios.clip = (AudioClip)Resources.Load("Audio/jinbi");
                         audios.Play();
@@ -781,7 +781,7 @@ public class EnemyMove : MonoBehaviour
 
         if (transform.position.y<=PosY-0.2f) {
 
-            if (transform.position.x != PosY)
+            if (transform.position.x != PosX)
             {
                 isSecond = true;
             }
@@ -844,7 +844,6 @@ public class EnemyMove : MonoBehaviour
             {
 
                 transform.position = new Vector3(transform.position.x, Mathf.MoveTowards(transform.position.y, 0, enemySpeed * Time.deltaTime), 0);
-                lSportCount--;
             }
 
             if (lSportCount < 0) {
@@ -884,6 +883,7 @@ public class EnemyMove : MonoBehaviour
             {
                 isUp = false;
                 isDown = true;
+                lSportCount--;
             }
 
         }

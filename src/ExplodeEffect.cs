@@ -217,11 +217,11 @@ public class ExplodeEffect : MonoBehaviour
                         }
                         else {
 
-                            // Non-looping effects reset to frame 1 and deactivate, ready for reuse
-                            // without replaying frame 0.
-                            index = 1;
+                            // Non-looping effects reset to frame 1 (frame 0 when it is the only
+                            // one) and deactivate, ready for reuse without replaying frame 0.
+                            index = Mathf.Min(1, spriteArray.Length - 1);
 
-                            spriteRenderer.sprite = spriteArray[1];
+                            spriteRenderer.sprite = spriteArray[index];
 
                             gameObject.SetActive(false);
                         }

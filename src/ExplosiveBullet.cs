@@ -20,9 +20,8 @@ public class ExplosiveBullet : MonoBehaviour
 
         explosivePos = GameObject.Find("ExplosivePos").GetComponent<Transform>();
 
-        // Integer division: 360 over 7 gives 51, so rings with counts that don't divide 360 leave
-        // a gap. BulletCount of 0 throws.
-        range = 360/BulletCount;
+        // 360 over 7 gives 51.43, so every ring is even. A BulletCount of 0 fires no bullets.
+        range = 360f/BulletCount;
 
         OpenFire();
 

@@ -911,6 +911,7 @@ public class GameContorller : MonoBehaviour
             //1.玩家是否通关 可以通关的关卡在8的倍数
 
             PassLevel();
+            levelInfoID = PlayerPrefs.GetString("level");
             Time.timeScale = 1;
             ///获取最终金币数目
             int score = int.Parse(gradeText.text) + int.Parse(goldNum);

@@ -18,8 +18,8 @@ public class IconMove : MonoBehaviour {
     {
         rig = GetComponent<Rigidbody2D>();
         tran = GetComponent<Transform>();
-        // The player may be missing when this spawns, so player can stay null. Update then reads
-        // it on the Skill path.
+        // The player may be missing when this spawns, so player can stay null. Update then skips
+        // the check ahead of the player.
         if (GameObject.FindGameObjectWithTag("Player") != null)
         {
             player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();    
@@ -46,8 +46,8 @@ public class IconMove : MonoBehaviour {
         if (this.tag == "Skill")
         {
             // The first check swaps the icon at the right edge at x 7.8. The second swaps it when
-            // it comes within 0.1 of the point distance units ahead of the player on the icon's
-            // own y. For example, with the player at x 1 and distance 4, that point is x 5.
+            // it reaches the point distance units ahead of the player. For example, with the
+            // player at x 1 and distance 4, that point is x 5.
             if (tran.position.x >= 7.8)
             {
                 // Destroy is deferred to the end of the frame, so tran is still readable by the
@@ -55,7 +55,7 @@ public class IconMove : MonoBehaviour {
                 Destroy(this.gameObject);
                 Instantiate(go, new Vector3(tran.position.x, tran.position.y, 0), Quaternion.identity);
             }
-            else if (Vector2.Distance(tran.position, new Vector2(player.position.x + distance, this.transform.position.y)) <= 0.1f)
+            else if (player != null && tran.position.x >= player.position.x + distance)
             {
                 Destroy(this.gameObject);
                 Instantiate(go, new Vector3(tran.position.x, tran.position.y, 0), Quaternion.identity);

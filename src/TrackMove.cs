@@ -36,10 +36,10 @@ public class TrackMove : MonoBehaviour
             //敌人的位置
             var offset2 = go.transform.position;
             //子弹的位置偏移量
-            Vector3 offset3 = Vector3.Cross(offset1, offset2);
+            Vector3 offset3 = new Vector3(0, 0, Mathf.Atan2(offset2.y - offset1.y, offset2.x - offset1.x) * Mathf.Rad2Deg);
 
             //弹头的角度偏移量
-            Quaternion q1 = Quaternion.Euler(-offset3);
+            Quaternion q1 = Quaternion.Euler(offset3);
 
             Quaternion q2 = Quaternion.Euler(0.0f, 0.0f, -90);
             transform.rotation = q1 * q2;

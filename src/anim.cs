@@ -41,7 +41,7 @@ public class anim : MonoBehaviour
 	void Update ()
     {
 
-        rig.velocity = transform.up * speed * Time.deltaTime;
+        rig.velocity = transform.up * speed;
     }
 
     void Attack1()

@@ -213,6 +213,24 @@ public class BattleTests
         var bullet = shots[0].GetComponentInChildren<Move>();
         Assert.Equal(20, bullet.damage);
         Assert.Equal(5, bullet.speed);
+
+        // Once the volley is pooled past x = -10, a later volley reuses it from both muzzles, aimed
+        // afresh: at the plane while it is ahead, straight on once the enemy has passed it.
+        var first = shots[0];
+        for (int i = 0; i < 60 * 10 && first.activeSelf; i++) Scene.Frames(0);
+        for (int i = 0; i < 60 * 10 && !first.activeSelf; i++) Scene.Frames(0);
+        Assert.True(first.activeSelf);
+        var muzzle = enemy.transform.GetChild(0).position;
+        var again = enemy.GetComponent<BulletsFire>().bullet.Where(g => g.activeSelf && Vector3.Distance(g.transform.position, muzzle) < 0.6f).ToArray();
+        Assert.Equal(2, again.Length);
+        Assert.Equal(1, System.Math.Abs(again[0].transform.position.y - again[1].transform.position.y), 2);
+        foreach (var shot in again)
+        {
+            player = b.Player.transform.position;
+            Vector3 aim = player.x < muzzle.x ? (player - shot.transform.position).normalized : Vector3.left;
+            Assert.Equal(aim.x, shot.transform.up.x, 2);
+            Assert.Equal(aim.y, shot.transform.up.y, 2);
+        }
     }
 
     // Level 5007's plan sends one enemy of each flight pattern, luoji 1..15; prefab Enemy1/<n>
@@ -259,8 +277,8 @@ public class BattleTests
         Assert.All(Path(8), p => Assert.Equal(6, p.x));                                  // 9: down through the screen
         Near(8, 6, -4.5f);
         Assert.All(Path(13).Skip(1), p => Assert.Equal(Mathf.Sin(p.x) * 0.5f, p.y, 3));  // 10: flat wave
-        Near(6, 10, 0);                                                                   // 11: up and down at x 10, away
-        Near(6, 10, 2);
+        Near(6, 10, 0);                                                                   // 11: up and down at x 10 four times, away
+        Assert.Equal(4, Path(6).Zip(Path(6).Skip(1), (p, q) => p.y < 2 && q.y == 2).Count(top => top));
         Near(6, 0, 0);
         Orbit(14, 15, 45, p => p.x < 7.9f);                                               // 12: up arc
         Orbit(15, 15, -45, p => p.x < 7.9f);                                              // 13: down arc
@@ -373,6 +391,7 @@ public class BattleTests
         var homing = GameObject.FindGameObjectsWithTag("Bullet").Where(g => g.GetComponent<TrackMove>() != null).ToArray();
         Assert.NotEmpty(homing);
         Assert.All(homing, h => Assert.True(h.transform.up.y > 0.1f && h.transform.position.y > b.Player.transform.position.y));
+        Assert.All(homing, h => Assert.Contains(b.Enemies, e => Vector3.Angle(h.transform.up, e.transform.position - h.transform.position) < 5));
         Scene.Frames(7.2f);
         Assert.Equal(1004, fire.dandaoID);
         Scene.Frames(0.5f);
@@ -573,13 +592,17 @@ public class BattleTests
         Host.Touch(edge, pooled, "OnTriggerExit2D");
         var shot = BattleScene.Shot();
         Host.Touch(edge, shot, "OnTriggerExit2D");
+        // An enemy bullet that is its own root is removed.
+        var loose = new GameObject("Loose") { tag = "EnemyBullet" };
+        loose.AddComponent<BoxCollider2D>();
+        Assert.True(Host.Touch(edge, loose, "OnTriggerExit2D"));
         b.BossObj.SendMessage("Attack1");
         Scene.Frames(0.1f);
         var bossShot = BattleScene.Untagged("3001(Clone)")[0].transform.GetChild(0).gameObject;
         Assert.True(Host.Touch(edge, bossShot, "OnTriggerExit2D"));
         Scene.Frames(0);
         Assert.True(pooled.activeSelf && shot.activeSelf);
-        Assert.True(bossShot == null);
+        Assert.True(bossShot == null && loose == null);
     }
 
     [Fact]
