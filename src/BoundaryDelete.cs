@@ -30,8 +30,9 @@ public class BoundaryDelete : MonoBehaviour {
         }
         else if(other.tag=="EnemyBullet")
         {
-            // Bullets with a DandohMove are pooled, so they are deactivated rather than destroyed.
-            if (other.gameObject.transform.parent != null && other.GetComponent<DandohMove>() != null)
+            // Bullets with a DandohMove, or in a pattern that has one, are pooled, so they are
+            // deactivated rather than destroyed.
+            if (other.gameObject.transform.parent != null && (other.GetComponent<DandohMove>() != null || other.transform.parent.GetComponent<DandohMove>() != null))
             {
                 other.gameObject.transform.gameObject.SetActive(false);
             }

@@ -601,7 +601,9 @@ public class BattleTests
         var bossShot = BattleScene.Untagged("3001(Clone)")[0].transform.GetChild(0).gameObject;
         Assert.True(Host.Touch(edge, bossShot, "OnTriggerExit2D"));
         Scene.Frames(0);
-        Assert.True(pooled.activeSelf && shot.activeSelf);
+        // A bullet of a pooled enemy pattern is put away, not destroyed; the player's is left
+        // to its pattern.
+        Assert.True(pooled != null && !pooled.activeSelf && shot.activeSelf);
         Assert.True(bossShot == null && loose == null);
     }
 
