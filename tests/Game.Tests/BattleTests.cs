@@ -224,9 +224,9 @@ public class BattleTests
         var again = enemy.GetComponent<BulletsFire>().bullet.Where(g => g.activeSelf && Vector3.Distance(g.transform.position, muzzle) < 0.6f).ToArray();
         Assert.Equal(2, again.Length);
         Assert.Equal(1, System.Math.Abs(again[0].transform.position.y - again[1].transform.position.y), 2);
+        player = b.Player.transform.position;
         foreach (var shot in again)
         {
-            player = b.Player.transform.position;
             Vector3 aim = player.x < muzzle.x ? (player - shot.transform.position).normalized : Vector3.left;
             Assert.Equal(aim.x, shot.transform.up.x, 2);
             Assert.Equal(aim.y, shot.transform.up.y, 2);
