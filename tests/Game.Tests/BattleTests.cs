@@ -7,7 +7,7 @@ using Xunit;
 public class BattleTests
 {
     [Fact]
-    public void B1_IntroBannerThenOpeningLinesThenPlay()
+    public void IntroBannerThenOpeningLinesThenPlay()
     {
         var b = BattleScene.Open("1001");
         Scene.Frames(2.9f);
@@ -46,7 +46,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B2_IntroQuitPrompt()
+    public void IntroQuitPrompt()
     {
         var b = BattleScene.Open("1001");
         Scene.Frames(3.1f);
@@ -68,7 +68,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B3_PlaneFliesInAndTheBackgroundScrolls()
+    public void PlaneFliesInAndTheBackgroundScrolls()
     {
         var b = BattleScene.Open("1001", "fightplane", "100205");
         b.Play();
@@ -93,7 +93,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B4_ArrowKeysMoveThePlaneInsideTheBoundary()
+    public void ArrowKeysMoveThePlaneInsideTheBoundary()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -127,7 +127,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B5_AutoFireUsesPooledPatterns()
+    public void AutoFireUsesPooledPatterns()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -155,7 +155,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B6_StagePlanSpawnsItsWavesInTurn()
+    public void StagePlanSpawnsItsWavesInTurn()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -187,7 +187,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B7_EnemiesFlyAndFireAimedPatternsOnScreen()
+    public void EnemiesFlyAndFireAimedPatternsOnScreen()
     {
         var b = BattleScene.Open("1007");
         b.Play();
@@ -236,7 +236,7 @@ public class BattleTests
     // Level 5007's plan sends one enemy of each flight pattern, luoji 1..15; prefab Enemy1/<n>
     // is named in each check's comment.
     [Fact]
-    public void B7_EveryFlightPatternCrossesThePlayAreaOnItsCourse()
+    public void EveryFlightPatternCrossesThePlayAreaOnItsCourse()
     {
         var b = BattleScene.Open("5007");
         b.Play();
@@ -294,7 +294,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B8_PlayerBulletsHitKillScoreAndDrop()
+    public void PlayerBulletsHitKillScoreAndDrop()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -329,7 +329,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B9_PlayerIsHitBlinksThenDies()
+    public void PlayerIsHitBlinksThenDies()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -364,7 +364,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B10_PickupsGoldHealFireAndShield()
+    public void PickupsGoldHealFireAndShield()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -415,7 +415,7 @@ public class BattleTests
     static GameObject Blast => GameObject.FindGameObjectWithTag("Trick");
 
     [Fact]
-    public void B11_BombsFreeFirstThenStockWithCooldown()
+    public void BombsFreeFirstThenStockWithCooldown()
     {
         var b = BattleScene.Open("1001", "bomb", "2");
         b.Play();
@@ -447,7 +447,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B12_OutOfBombsOffersToBuyThem()
+    public void OutOfBombsOffersToBuyThem()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -499,7 +499,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B13_DeathDialogReviveOrGiveUp()
+    public void DeathDialogReviveOrGiveUp()
     {
         var b = Dead();
         Scene.Press(KeyCode.Return);
@@ -526,7 +526,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B14_ExitDialogPausesThenLeavesOrResumes()
+    public void ExitDialogPausesThenLeavesOrResumes()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -548,7 +548,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B15_StageWithoutBossClearsToTheResults()
+    public void StageWithoutBossClearsToTheResults()
     {
         var b = BattleScene.Open("1001");
         b.Play();
@@ -579,7 +579,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void B16_LeavingThePlayAreaPoolsOrRemoves()
+    public void LeavingThePlayAreaPoolsOrRemoves()
     {
         var b = BattleScene.BossFight();
         var edge = b.boundary.gameObject;

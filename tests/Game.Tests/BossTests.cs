@@ -5,7 +5,7 @@ using Xunit;
 public class BossTests
 {
     [Fact]
-    public void X1_BossAppearsArrivesTalksAndPlaysItsMusic()
+    public void BossAppearsArrivesTalksAndPlaysItsMusic()
     {
         var b = BattleScene.Open("1005");
         b.Play();
@@ -51,7 +51,7 @@ public class BossTests
     }
 
     [Fact]
-    public void X2_AttackEventsFireTheSlotsPatterns()
+    public void AttackEventsFireTheSlotsPatterns()
     {
         var b = BattleScene.BossFight();
         var boss = b.BossObj;
@@ -118,7 +118,7 @@ public class BossTests
     }
 
     [Fact]
-    public void X3_DamageBothWays()
+    public void DamageBothWays()
     {
         var b = BattleScene.Open("1005", "bomb", "1");
         b.Play();
@@ -168,7 +168,7 @@ public class BossTests
     }
 
     [Fact]
-    public void X4_BelowHalfHealthTheBossPatrols()
+    public void BelowHalfHealthTheBossPatrols()
     {
         var b = BattleScene.BossFight();
         var boss = b.BossObj.transform;
@@ -188,7 +188,7 @@ public class BossTests
     }
 
     [Fact]
-    public void X5_BossDeathDropsTalksAndClears()
+    public void BossDeathDropsTalksAndClears()
     {
         var b = BattleScene.BossFight();
         var boss = b.BossObj;
@@ -241,7 +241,7 @@ public class BossTests
     }
 
     [Fact]
-    public void X6_PlayerLaserFollowsThePlaneAndStopsAtATarget()
+    public void PlayerLaserFollowsThePlaneAndStopsAtATarget()
     {
         var b = BattleScene.Open("1001", "fightplane", "100301", "plane3", "100301");
         b.Play();

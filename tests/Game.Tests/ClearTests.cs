@@ -63,7 +63,7 @@ public class ClearTests
     }
 
     [Fact]
-    public void C1_ResultsPanelsScoreStarsAndBestGrade()
+    public void ResultsPanelsScoreStarsAndBestGrade()
     {
         var clear = Results("1002", 1200);
         Scene.Frames(0.25f);
@@ -107,7 +107,7 @@ public class ClearTests
     }
 
     [Fact]
-    public void C2_ResultButtonsNextRetryAndExit()
+    public void ResultButtonsNextRetryAndExit()
     {
         foreach (var (keys, level, isReturn) in new[] { (new KeyCode[0], "1003", false), (new[] { KeyCode.LeftArrow }, "1002", false),
             (new[] { KeyCode.RightArrow }, "1002", true), (new[] { KeyCode.LeftArrow, KeyCode.LeftArrow, KeyCode.LeftArrow }, "1003", false) })

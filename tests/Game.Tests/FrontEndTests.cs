@@ -33,7 +33,7 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void F2_StartScreenFocusStartAndQuit()
+    public void StartScreenFocusStartAndQuit()
     {
         var screen = StartScreen(out var music);
         Scene.Frames(0.5f);
@@ -74,7 +74,7 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void F1_FirstLaunchSeedsTheSaveAndTheTablesLoadOnce()
+    public void FirstLaunchSeedsTheSaveAndTheTablesLoadOnce()
     {
         Scene.New();
         Scene.Add<ReadJsonFile>("ReadJsonFile");
@@ -114,7 +114,7 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void F3_LoadingScreenCountsToFullThenLoadsTheScene()
+    public void LoadingScreenCountsToFullThenLoadsTheScene()
     {
         Scene.New();
         PlayerPrefs.SetString("fightplane", "100205");
@@ -150,7 +150,7 @@ public class FrontEndTests
     }
 
     [Fact]
-    public void F4_LevelTitleShowsChapterAndStageThenLoadsScene2()
+    public void LevelTitleShowsChapterAndStageThenLoadsScene2()
     {
         Scene.New();
         Scene.Tables();

@@ -5,7 +5,7 @@ using Xunit;
 public class MenuTests
 {
     [Fact]
-    public void M1_MainMenuMovesBetweenTheScreens()
+    public void MainMenuMovesBetweenTheScreens()
     {
         var m = MenuScene.Open();
         Assert.Equal("ShotsButton", Scene.Selected.name);
@@ -39,7 +39,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_ExitPromptQuitsOrCloses()
+    public void ExitPromptQuitsOrCloses()
     {
         var m = MenuScene.Open();
         var prompt = Scene.Obj("Canvas/Bg/ExitPrompt").transform;
@@ -57,7 +57,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_LeftAndRightChooseTheFightingPlane()
+    public void LeftAndRightChooseTheFightingPlane()
     {
         var m = MenuScene.Open("plane2", "100204");
         foreach (var (key, fight) in new[] { (KeyCode.RightArrow, "100204"), (KeyCode.RightArrow, "100301"), (KeyCode.RightArrow, "100301"),
@@ -70,7 +70,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_PlaneScreenBrowsesThePlanesWithTheirLevelAndStats()
+    public void PlaneScreenBrowsesThePlanesWithTheirLevelAndStats()
     {
         var m = MenuScene.Open("plane1", "100104", "plane2", "100207", "gold", "4321");
         m.Key(KeyCode.DownArrow, 0);
@@ -101,7 +101,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_UpgradePlanesWithGold()
+    public void UpgradePlanesWithGold()
     {
         var m = MenuScene.Open("plane1", "100104", "fightplane", "100104", "plane2", "100203", "gold", "9000");
         m.Key(KeyCode.DownArrow, 0);
@@ -143,7 +143,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_BuyPlane2WithGold()
+    public void BuyPlane2WithGold()
     {
         var m = MenuScene.Open("gold", "2000");
         m.Key(KeyCode.DownArrow, 0);
@@ -166,7 +166,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_PurchasesGoThroughBillingAndPayOkDelivers()
+    public void PurchasesGoThroughBillingAndPayOkDelivers()
     {
         var m = MenuScene.Open("gold", "100", "bomb", "1");
         m.Key(KeyCode.UpArrow, 0);
@@ -236,7 +236,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M8_ShopMovesBetweenArticlesAndPages()
+    public void ShopMovesBetweenArticlesAndPages()
     {
         var m = MenuScene.Open();
         m.Key(KeyCode.UpArrow, 0);
@@ -261,7 +261,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M9_LevelSelectUnlocksStarsAndNavigates()
+    public void LevelSelectUnlocksStarsAndNavigates()
     {
         var m = MenuScene.Open("passcount", "9");
         PlayerPrefs.SetInt("1002", 2);
@@ -326,7 +326,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M10_StartALevelWithThePlaneAndBombOffers()
+    public void StartALevelWithThePlaneAndBombOffers()
     {
         var m = MenuScene.Open("passcount", "1");
         var cards = Scene.Obj("Canvas/LevelSelectBg/BuyPlanelBg").transform;
@@ -391,7 +391,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M11_GiftPackPopsUpOnceAfterIdling()
+    public void GiftPackPopsUpOnceAfterIdling()
     {
         var m = MenuScene.Open("gold", "10", "bomb", "1");
         Scene.Frames(12.2f);
