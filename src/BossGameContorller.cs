@@ -97,12 +97,12 @@ public class BossGameContorller : MonoBehaviour {
 
 
 		int id=int.Parse(bossName);
-		EnemyInfo enemyData=GameConfigure.enemyData.getEnemyInfoForID(id);
-		speed = enemyData.yidongsudu;
-		hp = enemyData.hp;
-		moxingID = enemyData.moxingID;
-		diaoluo = enemyData.diaoluoID;
-		score = enemyData.score;
+		EnemyInfo enemyInfo=GameConfigure.enemyData.getEnemyInfoForID(id);
+		speed = enemyInfo.yidongsudu;
+		hp = enemyInfo.hp;
+		moxingID = enemyInfo.moxingID;
+		diaoluo = enemyInfo.diaoluoID;
+		score = enemyInfo.score;
 		DropInfo enemyDrop =GameConfigure.dropData.getDropInfoForID(diaoluo);
 		wupin1 = enemyDrop.wupinID1;
 		shuliang1 = enemyDrop.shuliang1;
@@ -112,9 +112,9 @@ public class BossGameContorller : MonoBehaviour {
 		shuliang3 = enemyDrop.shuliang3;
 
 
-		startHp=enemyData.hp;
+		startHp=enemyInfo.hp;
 		// Integer division: an hp of 50005 gives 5000.
-		trickDamage = enemyData.hp/10;
+		trickDamage = enemyInfo.hp/10;
 
 
 		gaoNengAudio.clip = Resources.Load ("Audio/gaoneng",typeof(AudioClip))as AudioClip;

@@ -402,8 +402,8 @@ public class BulletsFire : MonoBehaviour
             Vector3 dir1 = shotSpawn.right;
             float angle1 = Vector3.Angle(dir0, dir1);
 
-            Vector3 offset2 = shotSpawn.position + new Vector3(0, -0.5f, 0) - playerPos;
-            float angle2 = Vector3.Angle(offset2, dir1);
+            Vector3 dir2 = shotSpawn.position + new Vector3(0, -0.5f, 0) - playerPos;
+            float angle2 = Vector3.Angle(dir2, dir1);
 
             if (playerPos.y > shotSpawn.position.y)
             {

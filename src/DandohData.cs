@@ -13,9 +13,9 @@ public class DandohData {
 	public void restInfo(JsonData data){
 		
 		for(int i = 0 ;i<data.Count;i++){
-			DandohInfo d2 = new DandohInfo();
-			d2.restInfo(data[i]);
-			dic.Add(int.Parse(data[i]["id"].ToString ()),d2);
+			DandohInfo info = new DandohInfo();
+			info.restInfo(data[i]);
+			dic.Add(int.Parse(data[i]["id"].ToString ()),info);
 		}
 		
 	}

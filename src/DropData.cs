@@ -12,9 +12,9 @@ public class DropData {
 	public void restInfo(JsonData data){
 		
 		for(int i = 0 ;i<data.Count;i++){
-			DropInfo d1 = new DropInfo();
-			d1.restInfo(data[i]);
-			dic.Add(int.Parse(data[i]["diaoluoID"].ToString ()),d1);
+			DropInfo info = new DropInfo();
+			info.restInfo(data[i]);
+			dic.Add(int.Parse(data[i]["diaoluoID"].ToString ()),info);
 		}
 		
 	}

@@ -41,7 +41,7 @@ public class EnemyContorller : MonoBehaviour {
 	private AudioSource attackAudio;
 	private GameObject player;
 
-	private string name;                       //人物位置字符串
+	private string enemyID;                     //敌人ID
 	public int daodaoID;
 	public int zidanID;
 	public float changeIntervalTime;           //待机时间间隔
@@ -73,9 +73,9 @@ public class EnemyContorller : MonoBehaviour {
 		}
 		// The enemy row comes from the controller's bossID. An id missing from the enemy or drop
 		// tables leaves e or d null here.
-		name = (GameContorller._instance.bossID);
+		enemyID = (GameContorller._instance.bossID);
 		//创造人物对象并赋值
-		int id = int.Parse (name);
+		int id = int.Parse (enemyID);
 		EnemyInfo e = GameConfigure.enemyData.getEnemyInfoForID (id);
 		hp = e.hp;
 		jinengID1 = e.jinengID1;

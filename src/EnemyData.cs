@@ -13,9 +13,9 @@ public class EnemyData {
 	public void restInfo(JsonData data){
 		
 		for(int i = 0 ;i<data.Count;i++){
-			EnemyInfo levelInfo = new EnemyInfo();
-			levelInfo.restInfo(data[i]);
-			dic.Add(int.Parse(data[i]["direnID"].ToString()),levelInfo);
+			EnemyInfo info = new EnemyInfo();
+			info.restInfo(data[i]);
+			dic.Add(int.Parse(data[i]["direnID"].ToString()),info);
 		}
 		
 	}	

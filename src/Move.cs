@@ -166,7 +166,7 @@ public class Move : MonoBehaviour
 				zidan1=skillInfo.zidan1;
 				this.name=zidan1+"";
 				dandao = skillInfo.dandaoID;
-				BulletInfo bulletInfo=GameConfigure.bulletData.getBulltInfoForID(int.Parse(this.zidan1+""));
+				BulletInfo bulletInfo=GameConfigure.bulletData.getBulltInfoForID(zidan1);
 				speed=bulletInfo.sudu;
 				damage=bulletInfo.shanghai;
 				moxingID=bulletInfo.moxingID;

@@ -196,9 +196,9 @@ public class PlayerContorller : MonoBehaviour {
 	void Start () {        
         sprite = GetComponent<SpriteRenderer>();
         //将string类型转化为int数值
-        int cc = int.Parse(planeID);
+        int id = int.Parse(planeID);
         //通过id得到一个飞机的类
-        PlayerInfo infoData = GameConfigure.playerData.getPlayerInfoForID(cc);
+        PlayerInfo infoData = GameConfigure.playerData.getPlayerInfoForID(id);
         //飞机对应的发射模式id
         xiayijiID = infoData.xiayijiID.ToString();
         //飞机对应的模型id

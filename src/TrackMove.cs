@@ -32,14 +32,14 @@ public class TrackMove : MonoBehaviour
         if (go != null)
         {
             //获取初始点（bullet子弹位置）以及目标点所在的向量(目标位置减初始位置)
-            var offset1 = transform.position;
+            var fromPos = transform.position;
             //敌人的位置
-            var offset2 = go.transform.position;
-            //子弹的位置偏移量
-            Vector3 offset3 = new Vector3(0, 0, Mathf.Atan2(offset2.y - offset1.y, offset2.x - offset1.x) * Mathf.Rad2Deg);
+            var toPos = go.transform.position;
+            //子弹指向敌人的角度
+            Vector3 euler = new Vector3(0, 0, Mathf.Atan2(toPos.y - fromPos.y, toPos.x - fromPos.x) * Mathf.Rad2Deg);
 
             //弹头的角度偏移量
-            Quaternion q1 = Quaternion.Euler(offset3);
+            Quaternion q1 = Quaternion.Euler(euler);
 
             Quaternion q2 = Quaternion.Euler(0.0f, 0.0f, -90);
             transform.rotation = q1 * q2;
