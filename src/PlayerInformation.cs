@@ -42,7 +42,7 @@ public class PlayerInformation : MonoBehaviour
     public GameObject goldHint;
     private float fireRote = 0.2f;
 
-    #region ??
+    #region 等级显示
 
     public Image[] levelShowArray;
 
@@ -56,7 +56,7 @@ public class PlayerInformation : MonoBehaviour
 
     #endregion
 
-    #region ???
+    #region 人物界面
 
     public Texture[] personArray;
 
@@ -95,7 +95,7 @@ public class PlayerInformation : MonoBehaviour
     public Image[] selectBgArray;
     #endregion
 
-    #region ???????????
+    #region 金币不足购买提示
 
     public GameObject BuyGoldPrompt;
 
@@ -143,7 +143,7 @@ public class PlayerInformation : MonoBehaviour
             goldArray[i].text = info;
         }
 
-        #region ??????
+        #region 当前飞机显示
 
         // The plane ID is read from the tagged icon's name; the hundreds digit picks the plane
         // (1001xx, 1002xx, 1003xx) and the last two digits are its level, 01 to 10. An ID outside
@@ -262,7 +262,7 @@ public class PlayerInformation : MonoBehaviour
         xiayijiID = p.xiayijiID;
         shengji = p.shengji.ToString();
         jinengID = p.jinengID;
-        #region ????
+        #region 升级冷却
         if (isUpLevel)
         {
             upTime += Time.deltaTime;
@@ -350,7 +350,7 @@ public class PlayerInformation : MonoBehaviour
 
         LevelShow();
 
-        #region ???????
+        #region 升级费用显示
         if (ButtonSelect._instance.isBuy)
         {
             // The cost panel shows only while isBuy is set; its text drives the affordability
@@ -394,7 +394,7 @@ public class PlayerInformation : MonoBehaviour
                     // 3800, which is written back to "gold" below.
                     j = int.Parse(gold.text) - int.Parse(upgradeGold.text);
                     gold.text = j.ToString();
-                    #region ?????????????
+                    #region 保存升级后的飞机ID
                     // The upgraded ID is saved under the key of the plane it belongs to. The icon
                     // is already renamed, so the range test uses the new level.
                     if (int.Parse(currentPlane.name) >= 100101 && int.Parse(currentPlane.name) <= 100110)
@@ -507,7 +507,7 @@ public class PlayerInformation : MonoBehaviour
         if (intensifyPrompt.transform.localScale == new Vector3(0, 0, 0))
         {
             isChange = true;
-            #region ???????
+            #region 向左切换飞机
             if (int.Parse(currentPlane.name) >= 100201 && int.Parse(currentPlane.name) <= 100210)
             {
                 player1.SetActive(true);
@@ -590,7 +590,7 @@ public class PlayerInformation : MonoBehaviour
         {
             isChange = true;
 
-            #region ?????
+            #region 向右切换飞机
             if (int.Parse(currentPlane.name) >= 100101 && int.Parse(currentPlane.name) <= 100110)
             {
                 player1.SetActive(false);
@@ -723,7 +723,7 @@ public class PlayerInformation : MonoBehaviour
         }
     }
 
-    #region ???
+    #region 强化提示
 
     public void IntensifyPrompt()
     {
@@ -784,7 +784,7 @@ public class PlayerInformation : MonoBehaviour
 
     #endregion
 
-    #region ???????????
+    #region 金币不足购买提示
 
     public void BuyGoldPromptBg()
     {
@@ -811,7 +811,7 @@ public class PlayerInformation : MonoBehaviour
 
     #endregion
 
-    #region ??????????
+    #region 付费升级
 
     public void UpgradeLevelBg()
     {
