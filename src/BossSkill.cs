@@ -167,10 +167,9 @@ public class BossSkill : MonoBehaviour
 
         #region 给弹道赋ID，技能CD
         //给弹道赋值
-        int jiNeng1 = jineng1;
         // Skill 1 is always looked up, even when its id is 0. Slots 2–5 are skipped when their id
         // is 0, which leaves their trajectory at 0, a value SkillSelect ignores.
-        SkillInfo s_skillInfo = GameConfigure.skillData.getSkillInfoForID(jiNeng1);
+        SkillInfo s_skillInfo = GameConfigure.skillData.getSkillInfoForID(jineng1);
         dandao1 = s_skillInfo.dandaoID;
         zidan1 = s_skillInfo.zidan1;
         cd1 = s_skillInfo.cd;
@@ -183,10 +182,9 @@ public class BossSkill : MonoBehaviour
 
         }
         //给弹道赋值
-        int jiNeng2 = jineng2;
         if (jineng2 != 0)
         {
-            SkillInfo s_skillInfo2 = GameConfigure.skillData.getSkillInfoForID(jiNeng2);
+            SkillInfo s_skillInfo2 = GameConfigure.skillData.getSkillInfoForID(jineng2);
             dandao2 = s_skillInfo2.dandaoID;
             zidan2 = s_skillInfo2.zidan1;
             cd2 = s_skillInfo2.cd;
@@ -199,10 +197,9 @@ public class BossSkill : MonoBehaviour
         }
 
         //给弹道赋值
-        int jiNeng3 = jineng3;
         if (jineng3 != 0)
         {
-            SkillInfo s_skillInfo3 = GameConfigure.skillData.getSkillInfoForID(jiNeng3);
+            SkillInfo s_skillInfo3 = GameConfigure.skillData.getSkillInfoForID(jineng3);
             dandao3 = s_skillInfo3.dandaoID;
             zidan3 = s_skillInfo3.zidan1;
             cd3 = s_skillInfo3.cd;
@@ -215,11 +212,10 @@ public class BossSkill : MonoBehaviour
         }
 
         //给弹道赋值
-        int jiNeng4 = jineng4;
         if (jineng4 != 0)
         {
 
-            SkillInfo s_skillInfo4 = GameConfigure.skillData.getSkillInfoForID(jiNeng4);
+            SkillInfo s_skillInfo4 = GameConfigure.skillData.getSkillInfoForID(jineng4);
             dandao4 = s_skillInfo4.dandaoID;
             zidan4 = s_skillInfo4.zidan1;
             cd4 = s_skillInfo4.cd;
@@ -231,11 +227,10 @@ public class BossSkill : MonoBehaviour
             }
         }
         //给弹道赋值
-        int jiNeng5 = jineng5;
         if (jineng5 != 0)
         {
 
-            SkillInfo s_skillInfo5 = GameConfigure.skillData.getSkillInfoForID(jiNeng5);
+            SkillInfo s_skillInfo5 = GameConfigure.skillData.getSkillInfoForID(jineng5);
             dandao5 = s_skillInfo5.dandaoID;
             zidan5 = s_skillInfo5.zidan1;
             cd5 = s_skillInfo5.cd;

@@ -878,8 +878,8 @@ public class GameContorller : MonoBehaviour
         {
             Time.timeScale = 1;
             //把本次关卡的金币叠加存储
-            int score = int.Parse(gradeText.text) + int.Parse(goldNum);
-            PlayerPrefs.SetString("gold", score.ToString());
+            int goldCount = int.Parse(gradeText.text) + int.Parse(goldNum);
+            PlayerPrefs.SetString("gold", goldCount.ToString());
             PlayerPrefs.SetString("name", string.Empty);
             PlayerPrefs.Save();
             PlayerContorller.isBombFree = true;
@@ -914,8 +914,8 @@ public class GameContorller : MonoBehaviour
             levelInfoID = PlayerPrefs.GetString("level");
             Time.timeScale = 1;
             ///获取最终金币数目
-            int score = int.Parse(gradeText.text) + int.Parse(goldNum);
-            PlayerPrefs.SetString("gold", score.ToString());
+            int goldCount = int.Parse(gradeText.text) + int.Parse(goldNum);
+            PlayerPrefs.SetString("gold", goldCount.ToString());
             PlayerPrefs.SetString("name", string.Empty);
             PlayerPrefs.Save();
             if (int.Parse(levelInfoID)==12)
@@ -940,8 +940,8 @@ public class GameContorller : MonoBehaviour
     public void OnRestButton()
     {
         ///获取最终金币数目
-        int score = int.Parse(gradeText.text) + int.Parse(goldNum);
-        PlayerPrefs.SetString("gold", score.ToString());
+        int goldCount = int.Parse(gradeText.text) + int.Parse(goldNum);
+        PlayerPrefs.SetString("gold", goldCount.ToString());
         PlayerPrefs.SetString("name", string.Empty);
         PlayerPrefs.Save();
         isReturn = false;
